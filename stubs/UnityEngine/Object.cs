@@ -276,13 +276,15 @@ namespace UnityEngine
         }
 
         // Pitch about x, then yaw about y, in degrees.
+        static Vector3 Forward(Vector3 euler)
+        {
+            float x = euler.x * Mathf.Deg2Rad, y = euler.y * Mathf.Deg2Rad;
+            return new Vector3(Mathf.Sin(y) * Mathf.Cos(x), -Mathf.Sin(x), Mathf.Cos(y) * Mathf.Cos(x));
+        }
+
         public Vector3 forward
         {
-            get
-            {
-                float x = eulerAngles.x * Mathf.Deg2Rad, y = eulerAngles.y * Mathf.Deg2Rad;
-                return new Vector3(Mathf.Sin(y) * Mathf.Cos(x), -Mathf.Sin(x), Mathf.Cos(y) * Mathf.Cos(x));
-            }
+            get { return Forward(eulerAngles); }
             set
             {
                 Vector3 f = value.normalized;
@@ -290,12 +292,13 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Moves along the object's own axes.</summary>
         public void Translate(Vector3 translation)
         {
-            Vector3 f = forward;
+            Vector3 f = Forward(localEulerAngles);
             Vector3 r = new Vector3(f.z, 0f, -f.x).normalized;
             Vector3 u = new Vector3(f.y * r.z, f.z * r.x - f.x * r.z, -f.y * r.x);
-            position += r * translation.x + u * translation.y + f * translation.z;
+            localPosition += r * translation.x + u * translation.y + f * translation.z;
         }
     }
 

@@ -1,0 +1,306 @@
+using System;
+using System.IO;
+using System.Linq;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityStandardAssets.ImageEffects;
+
+/// <summary>
+/// The host's part of each scene: the objects, their names and their Inspector links, as the
+/// scene files would hold them. Each builder makes its objects inactive, wires them, then
+/// activates them so every Awake sees its links.
+/// </summary>
+public static partial class Scenes
+{
+	public static readonly string[] Languages = { "English", "French", "German", "Italian", "Urdu", "Spanish", "Portuguese", "Russian", "Polish", "Dutch" };
+
+	/// <summary>The Assets/Texts folder, found upwards from the running program.</summary>
+	public static string Texts
+	{
+		get
+		{
+			DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory);
+			while (!Directory.Exists(Path.Combine(dir.FullName, "Assets", "Texts"))) dir = dir.Parent;
+			return Path.Combine(dir.FullName, "Assets", "Texts");
+		}
+	}
+
+	public static TextAsset Text(string file)
+	{
+		return new TextAsset(File.ReadAllText(Path.Combine(Texts, file))) { name = Path.GetFileNameWithoutExtension(file) };
+	}
+
+	/// <summary>An object, inactive while it is a root so that its scene can be wired first.</summary>
+	public static GameObject Make(string name, GameObject parent = null)
+	{
+		GameObject go = new GameObject(name);
+		if (parent == null) go.SetActive(false);
+		else go.transform.parent = parent.transform;
+		return go;
+	}
+
+	public static GameObject UI(string name, GameObject parent = null)
+	{
+		GameObject go = Make(name, parent);
+		go.AddComponent<RectTransform>();
+		return go;
+	}
+
+	public static T Text<T>(string name, GameObject parent = null) where T : Component
+	{
+		return UI(name, parent).AddComponent<T>();
+	}
+
+	public static AudioClip Clip(string name) { return new AudioClip { name = name }; }
+
+	static void Activate(params GameObject[] roots)
+	{
+		foreach (GameObject go in roots) go.SetActive(true);
+	}
+
+	/// <summary>"** PERMANENTS **": Globals on the root, the managers as children, the settings panel and the language files.</summary>
+	public static GameObject Permanents()
+	{
+		GameObject root = Make("** PERMANENTS **");
+		root.AddComponent<Globals>();
+		Manager<FileIOManager>(root);
+		TranslationManager translation = Manager<TranslationManager>(root);
+		foreach (string language in Languages)
+			typeof(TranslationManager).GetField("language" + language).SetValue(translation, Text("Languages/lang" + language + ".txt"));
+
+		GameObject pa = Make("PASystemManager", root);
+		for (int i = 0; i < 6; i++) pa.AddComponent<AudioSource>();
+		Host.Fill(pa.AddComponent<PASystemManager>());
+
+		GameObject boombox = Make("BoomboxManager", root);
+		BoomboxManager music = boombox.AddComponent<BoomboxManager>();
+		music.audioSource = boombox.AddComponent<AudioSource>();
+		music.musicMenu = Clip("Menu");
+		music.musicTutorial = Clip("Tutorial");
+		for (int i = 0; i < 8; i++) typeof(BoomboxManager).GetField("musicGameplay" + i).SetValue(music, Clip("Gameplay" + i));
+		music.musicCredits = Clip("Credits");
+		music.davisDroz = Clip("davisanddroztheme");
+		music.audioSource.clip = music.musicMenu;
+
+		GameObject canvas = UI("CANVAS Permanents", root);
+		SettingsManager settings = Manager<SettingsManager>(root);
+		settings.rectTransform = UI("PANEL Settings", canvas).GetComponent<RectTransform>();
+		settings.rectTransform.anchoredPosition = new Vector2(0f, -526f);
+		settings.rectTransformBackdrop = Text<Image>("IMG Backdrop Settings", canvas).rectTransform;
+		settings.imgBackdropSettings = settings.rectTransformBackdrop.GetComponent<Image>();
+		settings.buttonSettings = UI("BTN Settings", canvas).AddComponent<Button>();
+		Text<TextMeshProUGUI>("TXT LABEL Settings", settings.buttonSettings.gameObject);
+		Host.Fill(settings);
+
+		Manager<SongManager>(root);
+		Manager<QualityToggleManager>(root);
+		Manager<QualityMonitor>(root);
+		Manager<CursorManager>(root);
+		Manager<DebugTools>(root);
+		Manager<TitlesManager>(root);
+		Manager<PieceStyleManager>(root);
+		Manager<SocialManager>(root);
+		GameObject gameJolt = Make("GameJoltManager", root);
+		gameJolt.AddComponent<AudioSource>();
+		gameJolt.AddComponent<GameJoltManager>();
+
+		SceneTransitionManager transition = Manager<SceneTransitionManager>(root);
+		transition.img = Text<Image>("IMG Transition", canvas);
+		transition.rectTransform = transition.img.rectTransform;
+
+		Activate(root);
+		return root;
+	}
+
+	/// <summary>
+	/// The start's part: a new world with the permanent objects and the new game menu, the scene
+	/// builders registered, prefs and progress loaded as the first-load scene does.
+	/// </summary>
+	public static NewGameMenuManager Start()
+	{
+		Host.Reset();
+		Host.RegisterScene("4 New Game Menu", () => NewGameMenu());
+		Host.RegisterScene("5 Table", () => Table());
+		Permanents();
+		FileIOManager.instance.LoadPrefs();
+		TranslationManager.instance.SetGlobalTexts();
+		TranslationManager.instance.UpdateSettingsTexts();
+		FileIOManager.instance.LoadProgress();
+		NewGameMenuManager menu = NewGameMenu();
+		Host.Frame();
+		return menu;
+	}
+
+	/// <summary>True while the table waits for a click: the game is over, or the side to play may click.</summary>
+	public static bool Idle()
+	{
+		TheRexmaster2000 rex = TheRexmaster2000.instance;
+		return rex.gameOver || rex.clicksOn && !rex.thinking && (!Globals.instance.singlePlayer || rex.goldTurn);
+	}
+
+	static T Manager<T>(GameObject root) where T : MonoBehaviour
+	{
+		return Host.Fill(Make(typeof(T).Name, root).AddComponent<T>());
+	}
+
+	/// <summary>"4 New Game Menu".</summary>
+	public static NewGameMenuManager NewGameMenu()
+	{
+		GameObject scene = Make("SCENE MGMT New Game Menu");
+		NewGameMenuManager menu = Host.Fill(scene.AddComponent<NewGameMenuManager>());
+		Activate(scene);
+		return menu;
+	}
+
+	static readonly string[] pieces = { "Gold Guard L", "Gold Priest L", "Gold King", "Gold Priest R", "Gold Guard R", "Red Guard L", "Red Priest L", "Red King", "Red Priest R", "Red Guard R" };
+	static readonly string[] starts = { "A1", "B1", "C1", "D1", "E1", "E5", "D5", "C5", "B5", "A5" };
+	static readonly string[] tableFields = { "LeftGoldGuard", "LeftGoldPriest", "GoldKing", "RightGoldPriest", "RightGoldGuard", "LeftRedGuard", "LeftRedPriest", "RedKing", "RightRedPriest", "RightRedGuard" };
+	static readonly string[] rexFields = { "goldGuardL", "goldPriestL", "goldKing", "goldPriestR", "goldGuardR", "redGuardL", "redPriestL", "redKing", "redPriestR", "redGuardR" };
+
+	static Vector3 Square(int column, int row) { return new Vector3(column * 2f, 0f, row * 2f); }
+
+	/// <summary>"5 Table": squares, pieces, graves, cameras, light, canvas, the demo and the managers.</summary>
+	public static TheRexmaster2000 Table()
+	{
+		GameObject board = Make("BOARD Table");
+		GameObject[,] squares = new GameObject[5, 5];
+		for (int c = 0; c < 5; c++)
+			for (int r = 0; r < 5; r++)
+			{
+				GameObject square = Make("ABCDE"[c] + (r + 1).ToString(), board);
+				square.transform.position = Square(c, r);
+				square.AddComponent<BoxCollider>().enabled = false;
+				square.AddComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 0f);
+				square.AddComponent<NeighborIdentification>();
+				squares[c, r] = square;
+			}
+		foreach (GameObject square in squares)
+		{
+			NeighborIdentification n = square.GetComponent<NeighborIdentification>();
+			int c = "ABCDE".IndexOf(square.name[0]), r = square.name[1] - '1';
+			GameObject At(int dc, int dr) { return c + dc < 0 || c + dc > 4 || r + dr < 0 || r + dr > 4 ? null : squares[c + dc, r + dr]; }
+			n.N = At(0, 1); n.NE = At(1, 1); n.E = At(1, 0); n.SE = At(1, -1);
+			n.S = At(0, -1); n.SW = At(-1, -1); n.W = At(-1, 0); n.NW = At(-1, 1);
+		}
+		GameObject edge = Make("EDGE A1 B1", board);
+		edge.AddComponent<SpriteRenderer>();
+		GlowEdgeManager glowEdge = edge.AddComponent<GlowEdgeManager>();
+		glowEdge.primaryAdjacent = squares[0, 0].GetComponent<BoxCollider>();
+		glowEdge.secondaryAdjacent = squares[1, 0].GetComponent<BoxCollider>();
+
+		GameObject manager = Make("SCENE MGMT Table");
+		TableManager table = manager.AddComponent<TableManager>();
+		TheRexmaster2000 rex = manager.AddComponent<TheRexmaster2000>();
+		manager.AddComponent<TorvodorEngine>();
+		GlowFillManager glow = manager.AddComponent<GlowFillManager>();
+		glow.allRenderers = squares.Cast<GameObject>().Select(s => s.GetComponent<SpriteRenderer>()).ToArray();
+
+		GameObject[] roots = new GameObject[10];
+		for (int i = 0; i < 10; i++)
+		{
+			GameObject piece = roots[i] = Make(pieces[i]);
+			piece.transform.position = squares["ABCDE".IndexOf(starts[i][0]), starts[i][1] - '1'].transform.position;
+			piece.AddComponent<AudioSource>();
+			MeshCollider body = piece.AddComponent<MeshCollider>();
+			// Red starts with its colliders off, as gold moves first.
+			body.enabled = i < 5;
+			MeshFilter bodyMesh = piece.AddComponent<MeshFilter>();
+			piece.AddComponent<MeshRenderer>();
+			Host.Fill(piece.AddComponent<PieceManager>());
+			piece.AddComponent<IdentifyMoves>();
+			GameObject pieceBase = Make(pieces[i] + " base", piece);
+			MeshCollider baseCollider = pieceBase.AddComponent<MeshCollider>();
+			baseCollider.enabled = i < 5;
+			MeshFilter baseMesh = pieceBase.AddComponent<MeshFilter>();
+			pieceBase.AddComponent<MeshRenderer>();
+			typeof(TableManager).GetField(tableFields[i] + "MeshFilter").SetValue(table, bodyMesh);
+			typeof(TableManager).GetField(tableFields[i] + "MeshCollider").SetValue(table, body);
+			typeof(TableManager).GetField(tableFields[i] + "BaseMeshFilter").SetValue(table, baseMesh);
+			typeof(TableManager).GetField(tableFields[i] + "BaseMeshCollider").SetValue(table, baseCollider);
+			typeof(TheRexmaster2000).GetField(rexFields[i]).SetValue(rex, piece);
+			if (i == 2 || i == 7)
+			{
+				GameObject gem = Make(i == 2 ? "Gold gem" : "Red gem", piece);
+				gem.AddComponent<SphereCollider>().enabled = i < 5;
+				gem.AddComponent<MeshRenderer>();
+				if (i == 2) table.GoldGem = gem; else table.RedGem = gem;
+			}
+		}
+
+		GameObject graves = Make("GRAVES Table");
+		foreach (string side in new[] { "Gold", "Blood" })
+			for (int g = 1; g <= 5; g++)
+			{
+				GameObject grave = Make(side + " Grave " + (g == 5 ? "END" : g.ToString()), graves);
+				grave.transform.position = new Vector3(side == "Gold" ? -3f : 11f, 0f, g * 1.5f);
+				string field = (side == "Gold" ? "goldGrave" : "redGrave") + (g == 5 ? "END" : g.ToString());
+				typeof(TheRexmaster2000).GetField(field).SetValue(rex, grave);
+			}
+
+		GameObject pivot = Make("CAM PIVOT Table");
+		CameraPivotManager pivotManager = Host.Fill(pivot.AddComponent<CameraPivotManager>());
+		GameObject cam = Make("CAMERA Table", pivot);
+		cam.tag = "MainCamera";
+		cam.transform.localPosition = new Vector3(0f, 0f, -13f);
+		cam.AddComponent<Camera>();
+		cam.AddComponent<CameraZoomManager>();
+		cam.AddComponent<ScreenSpaceAmbientObscurance>();
+		cam.AddComponent<DepthOfField>();
+		cam.AddComponent<VignetteAndChromaticAberration>();
+		cam.AddComponent<Antialiasing>();
+		GameObject titles = Make("CAMERA Table Titles", pivot);
+		table.cameraTableTitles = titles.AddComponent<Camera>();
+		table.cameraTableTitles.enabled = false;
+		GameObject light = Make("LIGHT DIR Key");
+		light.AddComponent<Light>();
+
+		GameObject canvas = UI("CANVAS Table");
+		table.buttonUndo = UI("BTN Undo", canvas).AddComponent<Button>();
+		table.labelUndo = Text<TextMeshProUGUI>("TXT LABEL Undo", canvas);
+		table.labelResetCamera = Text<TextMeshProUGUI>("TXT LABEL Reset Cam", canvas);
+		table.labelNewGameMenu = Text<TextMeshProUGUI>("TXT LABEL New Game Menu", canvas);
+		table.rectTransformModalConcede = Modal("MODAL Concede", canvas);
+		table.rectTransformModalOfferDraw = Modal("MODAL Offer Draw", canvas);
+		table.rectTransformModalThinking = Modal("MODAL Thinking", canvas);
+		rex.modalThinking = table.rectTransformModalThinking.gameObject;
+		rex.modalGameOver = Modal("MODAL Game Over", canvas).gameObject;
+		table.imgBackdropConcede = Text<Image>("IMG Backdrop Concede", canvas);
+		table.rectTransformBackdropConcede = table.imgBackdropConcede.rectTransform;
+		table.imgBackdropOfferDraw = Text<Image>("IMG Backdrop Offer Draw", canvas);
+		table.rectTransformBackdropOfferDraw = table.imgBackdropOfferDraw.rectTransform;
+		table.imgBackdropThinking = rex.imgBackdropThinking = Text<Image>("IMG Backdrop Thinking", canvas);
+		table.rectTransformBackdropThinking = table.imgBackdropThinking.rectTransform;
+		rex.imgBackdropGameOver = Text<Image>("IMG Backdrop Game Over", canvas);
+		rex.rectTransformBackdropGameOver = rex.imgBackdropGameOver.rectTransform;
+		GameObject explain = UI("MODAL Mode Explain", canvas);
+		ModeExplainManager modeExplain = explain.AddComponent<ModeExplainManager>();
+		modeExplain.backdrop = Text<Image>("IMG Backdrop Mode Explain", canvas).rectTransform;
+		table.txtModeExplain = Text<TextMeshProUGUI>("TXT Mode Explain", explain);
+		table.txtModeExplainDismiss = Text<TextMeshProUGUI>("TXT Mode Explain Dismiss", explain);
+
+		GameObject demo = Make("DEMO Table");
+		demo.AddComponent<AudioSource>();
+		demo.AddComponent<AudioSource>();
+		DemoManager demoManager = demo.AddComponent<DemoManager>();
+		demoManager.cam = cam.GetComponent<Camera>();
+		demoManager.dof = cam.GetComponent<DepthOfField>();
+		Host.Fill(demoManager);
+		table.demoManager = demo;
+
+		Host.Fill(table);
+		Host.Fill(rex);
+		Activate(board, graves, pivot, light, canvas);
+		Activate(roots);
+		Activate(manager);
+		return rex;
+	}
+
+	/// <summary>A modal panel, closed (scale 0) as the scene holds it.</summary>
+	static RectTransform Modal(string name, GameObject canvas)
+	{
+		RectTransform modal = UI(name, canvas).GetComponent<RectTransform>();
+		modal.localScale = new Vector3(0f, 0f, 1f);
+		return modal;
+	}
+}
