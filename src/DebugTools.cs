@@ -62,7 +62,7 @@ public class DebugTools : MonoBehaviour
 				dcount++;
 				if(dcount==2) {
 					dcount=0;
-					BoomboxManager.instance.PlaySong("BriverelDroz");
+					BoomboxManager.instance.PlaySong("DavisDroz");
 				}
 			}
 		}

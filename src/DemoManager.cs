@@ -111,9 +111,8 @@ public class DemoManager : MonoBehaviour
 	{
 		// Read in
 		float raw = Time.deltaTime;
-		// Despite the name, this is a quarter of the frame time, so pitch and zoom drift at a
-		// quarter of the yaw rate.
-		float halfTime = raw / 4;
+		// Half the frame time, so pitch and zoom drift at half the yaw rate.
+		float halfTime = raw / 2;
 
 		// Swivel and smoothly zoom
 		transform.localEulerAngles = new Vector3(transform.localEulerAngles.x - halfTime, transform.localEulerAngles.y - raw, 0f);

@@ -872,8 +872,8 @@ public class FileIOManager : MonoBehaviour
 		writer.WriteLine("Duel Message Seen:\t\t" + Globals.instance.duelMessageSeen);
 		writer.WriteLine("Piece Labels On:\t\t" + Globals.instance.titlesOn);
 		writer.WriteLine("Piece Type:\t\t\t" + Globals.instance.pieceType);
-		// Labelled from swapColours directly.
-		writer.WriteLine("Player is Gold:\t\t\t" + Globals.instance.swapColours);
+		// swapColours is true when the player is red.
+		writer.WriteLine("Player is Gold:\t\t\t" + !Globals.instance.swapColours);
 		writer.WriteLine("Gameplay Track:\t\t\t" + Globals.instance.song);
 		writer.WriteLine("Camera X:\t\t\t" + Globals.instance.camX);
 		writer.WriteLine("Camera Y:\t\t\t" + Globals.instance.camY);

@@ -237,7 +237,7 @@ public class SettingsManager : MonoBehaviour
 
 	/// <summary>
 	/// Each flag is set to the opposite of its default and then toggled, since the toggle methods
-	/// flip state; this yields sounds on, music on, low quality, labels off.
+	/// flip state; this yields sounds on, music on, high quality, labels on.
 	/// </summary>
 	public void ResetSettingsToDefault()
 	{
@@ -257,7 +257,7 @@ public class SettingsManager : MonoBehaviour
 		QualityMonitor.instance.ResetCount();
 
 		//TITLES
-		Globals.instance.titlesOn = true;
+		Globals.instance.titlesOn = false;
 		TitlesManager.instance.ToggleTitles();
 
 		//SONG

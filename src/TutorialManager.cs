@@ -926,8 +926,9 @@ public class TutorialManager : MonoBehaviour {
 			});
 			LeanTween.rotateX(goldPriestLeft, 0f, pieceSpeed).setEase(LeanTweenType.easeInOutCirc).setDelay(pieceDelay);
 			LeanTween.moveLocal(goldPriestLeft, D5.localPosition, pieceSpeed).setEase(LeanTweenType.easeInOutCirc).setDelay(pieceDelay);
-			// No turn tween is scheduled for this capture. Its 0.6 s flight ends at 7.76 + 0.6 =
-			// 8.36 s, after the set-down, so it hands control back.
+			// Its 0.6 s flight ends at 7.76 + 0.6 = 8.36 s, after the set-down, so it hands control
+			// back.
+			LeanTween.rotateLocal(redGuardLeft, new Vector3(0f, 270f, 0f), pieceSpeed).setEase(LeanTweenType.easeInOutCirc).setDelay(pieceDelay);
 			LeanTween.moveLocal(redGuardLeft, redGrave5.localPosition, pieceSpeed * 2f).setEase(LeanTweenType.easeInOutCirc).setDelay(pieceDelay).setOnComplete(() => {
 				ReadyForInput();
 			});
