@@ -104,6 +104,11 @@ public static partial class Scenes
 		GameObject gameJolt = Make("GameJoltManager", root);
 		gameJolt.AddComponent<AudioSource>();
 		gameJolt.AddComponent<GameJoltManager>();
+		GameJoltAssistant assistant = Manager<GameJoltAssistant>(root);
+		GameJolt.UI.Manager gameJoltUI = GameJolt.API.Core.MonoSingleton<GameJolt.UI.Manager>.Instance;
+		assistant.signInWindow = gameJoltUI.signInWindow;
+		assistant.trophiesWindow = gameJoltUI.trophiesWindow;
+		assistant.leaderboardsWindow = gameJoltUI.leaderboardsWindow;
 
 		SceneTransitionManager transition = Manager<SceneTransitionManager>(root);
 		transition.img = Text<Image>("IMG Transition", canvas);
@@ -120,6 +125,7 @@ public static partial class Scenes
 	public static NewGameMenuManager Start()
 	{
 		Host.Reset();
+		Host.RegisterScene("2 Main Menu", () => MainMenu());
 		Host.RegisterScene("4 New Game Menu", () => NewGameMenu());
 		Host.RegisterScene("5 Table", () => Table());
 		Permanents();
@@ -142,6 +148,26 @@ public static partial class Scenes
 	static T Manager<T>(GameObject root) where T : MonoBehaviour
 	{
 		return Host.Fill(Make(typeof(T).Name, root).AddComponent<T>());
+	}
+
+	/// <summary>"2 Main Menu": the menu, its camera and the credits.</summary>
+	public static MainMenuManager MainMenu()
+	{
+		GameObject scene = Make("SCENE MGMT Main Menu");
+		MainMenuManager menu = scene.AddComponent<MainMenuManager>();
+		menu.credits = Text("credits.txt");
+		GameObject canvas = UI("CANVAS Main Menu");
+		menu.rectTransformCreditsBackdrop = Text<Image>("IMG Credits Backdrop", canvas).rectTransform;
+		Host.Fill(menu);
+		GameObject cam = Make("CAMERA Main Menu");
+		cam.tag = "MainCamera";
+		cam.AddComponent<Camera>();
+		cam.AddComponent<Antialiasing>();
+		cam.AddComponent<VignetteAndChromaticAberration>();
+		cam.AddComponent<BloomAndFlares>();
+		cam.AddComponent<ScreenSpaceAmbientObscurance>();
+		Activate(cam, canvas, scene);
+		return menu;
 	}
 
 	/// <summary>"4 New Game Menu".</summary>
