@@ -144,7 +144,14 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled = true;
-        public Material[] sharedMaterials = new Material[0];
+        Material[] materials = new Material[0];
+
+        /// <summary>Copied in and out, as the engine keeps its own list: callers may reuse their array.</summary>
+        public Material[] sharedMaterials
+        {
+            get { return (Material[])materials.Clone(); }
+            set { materials = (Material[])value.Clone(); }
+        }
     }
 
     public class MeshRenderer : Renderer { }
