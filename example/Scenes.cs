@@ -102,7 +102,7 @@ public static partial class Scenes
 		Manager<PieceStyleManager>(root);
 		Manager<SocialManager>(root);
 		GameObject gameJolt = Make("GameJoltManager", root);
-		gameJolt.AddComponent<AudioSource>();
+		Host.Fill(gameJolt.AddComponent<AudioSource>());
 		gameJolt.AddComponent<GameJoltManager>();
 		GameJoltAssistant assistant = Manager<GameJoltAssistant>(root);
 		GameJolt.UI.Manager gameJoltUI = GameJolt.API.Core.MonoSingleton<GameJolt.UI.Manager>.Instance;
