@@ -125,9 +125,7 @@ public static partial class Scenes
 	public static NewGameMenuManager Start()
 	{
 		Host.Reset();
-		Host.RegisterScene("2 Main Menu", () => MainMenu());
-		Host.RegisterScene("4 New Game Menu", () => NewGameMenu());
-		Host.RegisterScene("5 Table", () => Table());
+		RegisterAll();
 		Permanents();
 		FileIOManager.instance.LoadPrefs();
 		TranslationManager.instance.SetGlobalTexts();
