@@ -264,33 +264,33 @@ public class PieceStyleManager : MonoBehaviour {
 			goldPriestTopMats[1] = !Globals.instance.swapColours ? marbleWhiteQuiet : marbleBlackQuiet;
 			// GetComponentsInChildren includes the object itself, so index 1 is the first renderer
 			// below the root. This only holds while the child order in the prefab stays the same.
-			MeshRenderer goldGuardLeftHandleMatRenderer = TutorialManager.instance.goldGuardLeft.GetComponentsInChildren<MeshRenderer>()[1];
-			TutorialManager.instance.goldKing.GetComponentsInChildren<MeshRenderer>()[1].sharedMaterials = goldPriestTopMats;
-			TutorialManager.instance.goldPriestRight.GetComponentsInChildren<MeshRenderer>()[1].sharedMaterials = goldPriestTopMats;
-			TutorialManager.instance.goldPriestLeft.GetComponentsInChildren<MeshRenderer>()[1].sharedMaterials = goldPriestTopMats;
-			TutorialManager.instance.goldGuardRight.GetComponentsInChildren<MeshRenderer>()[1].sharedMaterials = goldPriestTopMats;
+			MeshRenderer goldGuardLeftHandleMatRenderer = TutorialManager.instance.goldGuardLeft.GetComponentsInChildren<MeshRenderer>(true)[1];
+			TutorialManager.instance.goldKing.GetComponentsInChildren<MeshRenderer>(true)[1].sharedMaterials = goldPriestTopMats;
+			TutorialManager.instance.goldPriestRight.GetComponentsInChildren<MeshRenderer>(true)[1].sharedMaterials = goldPriestTopMats;
+			TutorialManager.instance.goldPriestLeft.GetComponentsInChildren<MeshRenderer>(true)[1].sharedMaterials = goldPriestTopMats;
+			TutorialManager.instance.goldGuardRight.GetComponentsInChildren<MeshRenderer>(true)[1].sharedMaterials = goldPriestTopMats;
 			goldGuardLeftHandleMatRenderer.sharedMaterials = goldPriestTopMats;
 			goldPriestTopMats[0] = !Globals.instance.swapColours ? redQuiet : goldQuiet;
 			goldPriestTopMats[1] = !Globals.instance.swapColours ? marbleBlackQuiet : marbleWhiteQuiet;
-			MeshRenderer redGuardLeftMatRenderer = TutorialManager.instance.redGuardLeft.GetComponentsInChildren<MeshRenderer>()[1];
-			TutorialManager.instance.redKing.GetComponentsInChildren<MeshRenderer>()[1].sharedMaterials = goldPriestTopMats;
-			TutorialManager.instance.redPriestRight.GetComponentsInChildren<MeshRenderer>()[1].sharedMaterials = goldPriestTopMats;
-			TutorialManager.instance.redPriestLeft.GetComponentsInChildren<MeshRenderer>()[1].sharedMaterials = goldPriestTopMats;
-			TutorialManager.instance.redGuardRight.GetComponentsInChildren<MeshRenderer>()[1].sharedMaterials = goldPriestTopMats;
+			MeshRenderer redGuardLeftMatRenderer = TutorialManager.instance.redGuardLeft.GetComponentsInChildren<MeshRenderer>(true)[1];
+			TutorialManager.instance.redKing.GetComponentsInChildren<MeshRenderer>(true)[1].sharedMaterials = goldPriestTopMats;
+			TutorialManager.instance.redPriestRight.GetComponentsInChildren<MeshRenderer>(true)[1].sharedMaterials = goldPriestTopMats;
+			TutorialManager.instance.redPriestLeft.GetComponentsInChildren<MeshRenderer>(true)[1].sharedMaterials = goldPriestTopMats;
+			TutorialManager.instance.redGuardRight.GetComponentsInChildren<MeshRenderer>(true)[1].sharedMaterials = goldPriestTopMats;
 			redGuardLeftMatRenderer.sharedMaterials = goldPriestTopMats;
 			goldKingTopMats[0] = !Globals.instance.swapColours ? marbleWhiteQuiet : marbleBlackQuiet;
 			// Index 2 is used because the root and the tail renderer come before the hat. Display
 			// kings use index 1, so their hierarchy is one level shorter.
-			TutorialManager.instance.goldKing.GetComponentsInChildren<MeshRenderer>()[2].sharedMaterials = goldKingTopMats;
+			TutorialManager.instance.goldKing.GetComponentsInChildren<MeshRenderer>(true)[2].sharedMaterials = goldKingTopMats;
 			goldKingTopMats[0] = !Globals.instance.swapColours ? marbleBlackQuiet : marbleWhiteQuiet;
-			TutorialManager.instance.redKing.GetComponentsInChildren<MeshRenderer>()[2].sharedMaterials = goldKingTopMats;
+			TutorialManager.instance.redKing.GetComponentsInChildren<MeshRenderer>(true)[2].sharedMaterials = goldKingTopMats;
 			// Fix Hat
 			Vector3 goldPos = !Globals.instance.swapColours ? new Vector3(-0.18f, 1.57f, 0.24f) : new Vector3(-0.245f, 0.828f, 0.028f);
 			Vector3 redPos = !Globals.instance.swapColours ? new Vector3(-0.245f, 0.828f, 0.028f) : new Vector3(-0.18f, 1.57f, 0.24f);
 			// The Transform at index 2 is the hat. Its position must match the mesh assigned
 			// above, or the hat floats off the swapped king.
-			TutorialManager.instance.goldKing.GetComponentsInChildren<Transform>()[2].localPosition = goldPos;
-			TutorialManager.instance.redKing.GetComponentsInChildren<Transform>()[2].localPosition = redPos;
+			TutorialManager.instance.goldKing.GetComponentsInChildren<Transform>(true)[2].localPosition = goldPos;
+			TutorialManager.instance.redKing.GetComponentsInChildren<Transform>(true)[2].localPosition = redPos;
 		}
 		// Apply to guard if exists
 		if (TutorialManager.instance.guardDisplay != null) {
@@ -333,15 +333,15 @@ public class PieceStyleManager : MonoBehaviour {
 			goldGuardTopMats[2] = !Globals.instance.swapColours ? redQuiet : silverQuiet;
 			TutorialManager.instance.kingDisplay2.GetComponent<MeshRenderer>().sharedMaterials = goldGuardTopMats;
 			goldKingTopMats[0] = !Globals.instance.swapColours ? marbleWhiteQuiet : marbleBlackQuiet;
-			TutorialManager.instance.kingDisplay1.GetComponentsInChildren<MeshRenderer>()[1].sharedMaterials = goldKingTopMats;
+			TutorialManager.instance.kingDisplay1.GetComponentsInChildren<MeshRenderer>(true)[1].sharedMaterials = goldKingTopMats;
 			goldKingTopMats[0] = !Globals.instance.swapColours ? marbleBlackQuiet : marbleWhiteQuiet;
-			TutorialManager.instance.kingDisplay2.GetComponentsInChildren<MeshRenderer>()[1].sharedMaterials = goldKingTopMats;
+			TutorialManager.instance.kingDisplay2.GetComponentsInChildren<MeshRenderer>(true)[1].sharedMaterials = goldKingTopMats;
 			// Fix Hat
 			Vector3 goldPos = !Globals.instance.swapColours ? new Vector3(-0.18f, 1.57f, 0.24f) : new Vector3(-0.245f, 0.828f, 0.028f);
 			Vector3 redPos = !Globals.instance.swapColours ? new Vector3(-0.245f, 0.828f, 0.028f) : new Vector3(-0.18f, 1.57f, 0.24f);
 			// Display kings have the hat at Transform index 1, not 2 as on the board king.
-			TutorialManager.instance.kingDisplay1.GetComponentsInChildren<Transform>()[1].localPosition = goldPos;
-			TutorialManager.instance.kingDisplay2.GetComponentsInChildren<Transform>()[1].localPosition = redPos;
+			TutorialManager.instance.kingDisplay1.GetComponentsInChildren<Transform>(true)[1].localPosition = goldPos;
+			TutorialManager.instance.kingDisplay2.GetComponentsInChildren<Transform>(true)[1].localPosition = redPos;
 		}
 	}
 

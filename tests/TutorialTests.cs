@@ -95,4 +95,21 @@ public class TutorialTests : World
 		Assert.Equal(360f - yaw, tutorial.sky.floats["_Rotation"], 2);
 		Assert.Equal(0, tutorial.tutorialStep);
 	}
+
+	[Fact]
+	public void RedPlayerTutorialDrawsTheSwappedPiecesAndSwapsBackWhileTheBoardIsAway()
+	{
+		Scenes.Start();
+		Globals.instance.swapColours = true;
+		SceneManager.LoadScene("3 Tutorial");
+		Host.Run(0.5f);
+		TutorialManager tutorial = TutorialManager.instance;
+		Assert.Equal("Tutorial", BoomboxManager.instance.audioSource.clip.name);
+		Assert.Same(PieceStyleManager.instance.meshRedKing, tutorial.goldKing.GetComponent<MeshFilter>().mesh);
+		Assert.Same(PieceStyleManager.instance.meshRedKing, tutorial.kingDisplay1.GetComponent<MeshFilter>().mesh);
+
+		tutorial.boardDisplay.SetActive(false);
+		PieceStyleManager.instance.SwapColours();
+		Assert.Same(PieceStyleManager.instance.meshGoldKing, tutorial.goldKing.GetComponent<MeshFilter>().mesh);
+	}
 }
