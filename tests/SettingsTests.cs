@@ -1,5 +1,6 @@
 using System.IO;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityStandardAssets.ImageEffects;
 using Xunit;
 
@@ -155,6 +156,21 @@ public class SettingsTests : World
 		Assert.Equal(LightShadows.Soft, GameObject.Find("LIGHT DIR Key").GetComponent<Light>().shadows);
 		Assert.Same(PieceStyleManager.instance.materialGold, table.GoldKingMeshFilter.GetComponent<MeshRenderer>().sharedMaterials[1]);
 		Assert.Equal("True", SavedPrefs()[0]);
+	}
+
+	[Fact]
+	public void QualityToggleInTheTutorialSetsEffectsBothLightsAndPieces()
+	{
+		Scenes.Start();
+		SceneManager.LoadScene("3 Tutorial");
+		Host.Run(0.5f);
+		GameObject cam = GameObject.Find("CAMERA Tutorial");
+		QualityToggleManager.instance.ToggleQuality(false);
+		Assert.False(cam.GetComponent<Antialiasing>().enabled);
+		Assert.Equal(LightShadows.None, GameObject.Find("LIGHT DIR Fill").GetComponent<Light>().shadows);
+		Assert.Equal(0, Globals.instance.pieceType);
+		Assert.Contains(PieceStyleManager.instance.materialDullGoldTut, TutorialManager.instance.goldKing.GetComponent<MeshRenderer>().sharedMaterials);
+		Assert.Equal("False", SavedPrefs()[0]);
 	}
 
 	[Fact]
