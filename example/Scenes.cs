@@ -89,13 +89,17 @@ public static partial class Scenes
 		settings.rectTransform.anchoredPosition = new Vector2(0f, -526f);
 		settings.rectTransformBackdrop = Text<Image>("IMG Backdrop Settings", canvas).rectTransform;
 		settings.imgBackdropSettings = settings.rectTransformBackdrop.GetComponent<Image>();
-		settings.buttonSettings = UI("BTN Settings", canvas).AddComponent<Button>();
-		Text<TextMeshProUGUI>("TXT LABEL Settings", settings.buttonSettings.gameObject);
+		settings.buttonSettings = UI("IMG BTN Settings", canvas).AddComponent<Button>();
+		Text<TextMeshProUGUI>("TXT LABEL Settings", settings.buttonSettings.gameObject).enabled = false;
+		settings.buttonSettings.gameObject.AddComponent<MouseoverManager>();
 		Host.Fill(settings);
 
 		Manager<SongManager>(root);
 		Manager<QualityToggleManager>(root);
-		Manager<QualityMonitor>(root);
+		// The auto-quality message rests clear on the permanent canvas until the monitor shows it.
+		QualityMonitor monitor = Make("QualityMonitor", root).AddComponent<QualityMonitor>();
+		monitor.txtToggleMessage = Text<TextMeshProUGUI>("TXT Auto Quality", canvas);
+		monitor.txtToggleMessage.color = new Color(1f, 1f, 1f, 0f);
 		Manager<CursorManager>(root);
 		Manager<DebugTools>(root);
 		Manager<TitlesManager>(root);
@@ -158,6 +162,10 @@ public static partial class Scenes
 		menu.credits = Text("credits.txt");
 		GameObject canvas = UI("CANVAS Main Menu");
 		menu.rectTransformCreditsBackdrop = Text<Image>("IMG Credits Backdrop", canvas).rectTransform;
+		menu.buttonTrophies = Hover("Trophies", canvas);
+		menu.buttonLeaderboards = Hover("Leaderboards", canvas);
+		Label("Trophies", canvas);
+		Label("Leaderboards", canvas);
 		Host.Fill(menu);
 		GameObject cam = Make("CAMERA Main Menu");
 		cam.tag = "MainCamera";
@@ -174,9 +182,35 @@ public static partial class Scenes
 	public static NewGameMenuManager NewGameMenu()
 	{
 		GameObject scene = Make("SCENE MGMT New Game Menu");
-		NewGameMenuManager menu = Host.Fill(scene.AddComponent<NewGameMenuManager>());
-		Activate(scene);
+		NewGameMenuManager menu = scene.AddComponent<NewGameMenuManager>();
+		GameObject canvas = UI("CANVAS New Game Menu");
+		foreach (string name in new[] { "Dunce", "Novice", "Apprentice", "Jockey", "Expert", "Master", "Grandmaster", "Champion", "Two-Player", "Main Menu", "Toggle View", "Toggle Mode" })
+		{
+			Button button = Hover(name, canvas);
+			typeof(NewGameMenuManager).GetField("button" + name)?.SetValue(menu, button);
+		}
+		menu.labelMainMenu = Label("Main Menu", canvas);
+		menu.labelToggleView = Label("Toggle View", canvas);
+		menu.labelToggleMode = Label("Toggle Mode", canvas);
+		Host.Fill(menu);
+		Activate(canvas, scene);
 		return menu;
+	}
+
+	/// <summary>"IMG BTN name": a button with hover feedback.</summary>
+	static Button Hover(string name, GameObject canvas)
+	{
+		GameObject button = UI("IMG BTN " + name, canvas);
+		button.AddComponent<MouseoverManager>();
+		return button.AddComponent<Button>();
+	}
+
+	/// <summary>"TXT LABEL name": a button's label, hidden until the button is hovered.</summary>
+	static TextMeshProUGUI Label(string name, GameObject canvas)
+	{
+		TextMeshProUGUI label = Text<TextMeshProUGUI>("TXT LABEL " + name, canvas);
+		label.enabled = false;
+		return label;
 	}
 
 	static readonly string[] pieces = { "Gold Guard L", "Gold Priest L", "Gold King", "Gold Priest R", "Gold Guard R", "Red Guard L", "Red Priest L", "Red King", "Red Priest R", "Red Guard R" };
@@ -282,7 +316,7 @@ public static partial class Scenes
 		light.AddComponent<Light>();
 
 		GameObject canvas = UI("CANVAS Table");
-		table.buttonUndo = UI("BTN Undo", canvas).AddComponent<Button>();
+		table.buttonUndo = UI("IMG BTN Undo", canvas).AddComponent<Button>();
 		table.labelUndo = Text<TextMeshProUGUI>("TXT LABEL Undo", canvas);
 		table.labelResetCamera = Text<TextMeshProUGUI>("TXT LABEL Reset Cam", canvas);
 		table.labelNewGameMenu = Text<TextMeshProUGUI>("TXT LABEL New Game Menu", canvas);
@@ -316,6 +350,10 @@ public static partial class Scenes
 
 		Host.Fill(table);
 		Host.Fill(rex);
+		table.buttonUndo.gameObject.AddComponent<MouseoverManager>();
+		Hover("Reset Cam", canvas);
+		Hover("New Game Menu", canvas);
+		table.labelUndo.enabled = table.labelResetCamera.enabled = table.labelNewGameMenu.enabled = false;
 		Activate(board, graves, pivot, light, canvas);
 		Activate(roots);
 		Activate(manager);
