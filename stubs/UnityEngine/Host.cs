@@ -152,8 +152,8 @@ namespace UnityEngine
             {
                 if (f.IsDefined(typeof(NonSerializedAttribute)) || f.GetValue(component) != null || f.FieldType.Assembly != typeof(Host).Assembly && !f.FieldType.IsArray) continue;
                 if (f.FieldType.IsArray) f.SetValue(component, Array.CreateInstance(f.FieldType.GetElementType(), 0));
-                else if (f.FieldType == typeof(GameObject)) f.SetValue(component, new GameObject(f.Name));
-                else if (typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract) f.SetValue(component, new GameObject(f.Name).AddComponent(f.FieldType));
+                else if (f.FieldType == typeof(GameObject)) f.SetValue(component, Placeholder(component, f.Name));
+                else if (typeof(Component).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract) f.SetValue(component, Placeholder(component, f.Name).AddComponent(f.FieldType));
                 else if (typeof(Object).IsAssignableFrom(f.FieldType) && !f.FieldType.IsAbstract)
                 {
                     Object asset = (Object)Activator.CreateInstance(f.FieldType);
@@ -162,6 +162,14 @@ namespace UnityEngine
                 }
             }
             return component;
+        }
+
+        /// <summary>Placeholders belong to the component's scene root, so they stay or go with it.</summary>
+        static GameObject Placeholder(Component owner, string name)
+        {
+            GameObject go = new GameObject(name);
+            go.transform.parent = owner.transform.root;
+            return go;
         }
     }
 }
