@@ -37,6 +37,10 @@ public class FirstRunTests : World
 		Host.Run(0.5f);
 		Assert.True(cards.buttonUrdu.GetComponent<UnityEngine.UI.Button>().interactable);
 		Assert.Equal(1f, cards.buttonUrdu.color.a);
+
+		// Hovering a language button plays its sound.
+		Host.PointAt(cards.buttonUrdu.gameObject);
+		Assert.True(cards.buttonUrdu.GetComponent<AudioSource>().isPlaying);
 	}
 
 	[Fact]
