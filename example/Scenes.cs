@@ -309,8 +309,11 @@ public static partial class Scenes
 		demo.AddComponent<AudioSource>();
 		demo.AddComponent<AudioSource>();
 		DemoManager demoManager = demo.AddComponent<DemoManager>();
-		demoManager.cam = cam.GetComponent<Camera>();
-		demoManager.dof = cam.GetComponent<DepthOfField>();
+		// The demo pivots its own camera, as its Start destroys the table's camera pivot.
+		GameObject demoCam = Make("CAMERA Demo", demo);
+		demoCam.transform.localPosition = new Vector3(0f, 0f, -13f);
+		demoManager.cam = demoCam.AddComponent<Camera>();
+		demoManager.dof = demoCam.AddComponent<DepthOfField>();
 		Host.Fill(demoManager);
 		table.demoManager = demo;
 

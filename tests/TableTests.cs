@@ -23,4 +23,254 @@ public class TableTests : World
 		Assert.True(rex.goldTurn);
 		Assert.True(rex.clicksOn);
 	}
+
+	static void AltTap(KeyCode key)
+	{
+		Host.Press(KeyCode.LeftAlt);
+		Host.Tap(key);
+		Host.Release(KeyCode.LeftAlt);
+	}
+
+	/// <summary>Starts a game after the new game menu's mode toggle, as its button does.</summary>
+	static TheRexmaster2000 StartDuel(string opponent)
+	{
+		NewGameMenuManager menu = Scenes.Start();
+		menu.ToggleMode();
+		menu.StartNewGame(opponent);
+		Assert.True(Host.RunUntil(() => TheRexmaster2000.instance != null && Scenes.Idle()));
+		return TheRexmaster2000.instance;
+	}
+
+	static Transform Pivot()
+	{
+		return CameraPivotManager.instance.transform;
+	}
+
+	[Fact]
+	public void AltCPlaysJockeyToTheEndAndSavesProgressOnAWin()
+	{
+		TheRexmaster2000 rex = StartGame("Jockey");
+		bool thinkingShown = false;
+		while (!rex.gameOver)
+		{
+			AltTap(KeyCode.C);
+			Assert.True(Host.RunUntil(() =>
+			{
+				thinkingShown |= rex.modalThinking && rex.modalThinking.activeSelf;
+				return Scenes.Idle() || TableManager.instance.rectTransformModalOfferDraw.localScale.x == 1f;
+			}));
+			if (!Scenes.Idle()) TableManager.instance.RubyInputDrawOffer(true);
+		}
+		Host.Run(1f);
+
+		Assert.True(thinkingShown);
+		Assert.True(rex.modalGameOver.activeSelf);
+		Assert.Contains(rex.endingType, new[] { "you win", "you lose", "draw" });
+		// A win saves 40 and an accepted draw 35 as battle progress; a loss saves nothing.
+		int progress = rex.endingType == "you win" ? 40 : rex.endingType == "draw" ? 35 : 0;
+		Globals.instance.progressBattle = 0;
+		FileIOManager.instance.LoadProgress();
+		Assert.Equal(progress, Globals.instance.progressBattle);
+	}
+
+	[Fact]
+	public void TwoPlayersTurnTheCameraAndMayUndoOnceButNotACapture()
+	{
+		TheRexmaster2000 rex = StartGame("2P");
+		Move("Gold Guard L", "A2");
+		Assert.False(rex.goldTurn);
+		Assert.Equal(180f, Pivot().localEulerAngles.y);
+		Assert.True(TableManager.instance.buttonUndo.interactable);
+		// Right-drag orbits, held within 84 degrees of red's side.
+		Host.SetAxis("Mouse X", 100f);
+		Host.MouseDown(1);
+		Host.Frames(5);
+		Host.MouseUp(1);
+		Assert.Equal(264f, Pivot().localEulerAngles.y);
+
+		rex.Undo();
+		Assert.Contains("undo", Playing());
+		Assert.True(Host.RunUntil(Scenes.Idle));
+		Assert.Equal("A1", rex.goldGuardLpos);
+		Assert.True(rex.goldTurn);
+		Assert.Equal(0f, Pivot().localEulerAngles.y);
+		Host.Run(1f);
+		rex.Undo();
+		Assert.Equal(new[] { "cameraResetFail" }, Playing());
+
+		Move("Gold Priest L", "B3");
+		Move("Red Priest R", "B3");
+		Assert.False(TableManager.instance.buttonUndo.interactable);
+		Host.Run(1f);
+		rex.Undo();
+		Assert.Equal(new[] { "cameraResetFail" }, Playing());
+		Assert.Equal("B3", rex.redPriestRpos);
+		Assert.Equal("dead", rex.goldPriestLpos);
+	}
+
+	[Fact]
+	public void BattleBuriesTheKingAndEndsOnTheFifthCaptureWhileADuelEndsOnTheKing()
+	{
+		TheRexmaster2000 rex = StartGame("2P");
+		Move("Gold King", "C2");
+		Move("Red King", "C2");
+		Assert.Equal("dead", rex.goldKingpos);
+		Assert.Equal(rex.goldGrave1.transform.position, rex.goldKing.transform.position);
+		Assert.True(rex.goldTurn);
+		Move("Gold Guard L", "A2");
+		Move("Red King", "B1");
+		Move("Gold Guard L", "A3");
+		Move("Red King", "D1");
+		Move("Gold Guard L", "A4");
+		Move("Red Guard R", "A4");
+		Assert.False(rex.gameOver);
+		Move("Gold Guard R", "E2");
+		Move("Red King", "E2");
+		Host.Run(1f);
+		Assert.Equal("red wins", rex.endingType);
+
+		rex = StartDuel("2P");
+		Move("Gold King", "C2");
+		Move("Red King", "C2");
+		Host.Run(1f);
+		Assert.Equal("red wins", rex.endingType);
+		Assert.Equal(rex.goldGraveEND.transform.position, rex.goldKing.transform.position);
+	}
+
+	[Fact]
+	public void ConcedeAsksFirstThenLoses()
+	{
+		TheRexmaster2000 rex = StartGame("Dunce");
+		TableManager table = TableManager.instance;
+		table.Concede(true);
+		Host.Run(0.5f);
+		Assert.Equal(1f, table.rectTransformModalConcede.localScale.x);
+		table.RubyInputConcede(false);
+		Host.Run(0.5f);
+		Assert.Equal(0f, table.rectTransformModalConcede.localScale.x);
+		Assert.False(rex.gameOver);
+
+		table.Concede(true);
+		table.RubyInputConcede(true);
+		Host.Run(1f);
+		Assert.Equal("you lose", rex.endingType);
+	}
+
+	[Fact]
+	public void ADrawOfferEndsInADrawOrTurnsConcedeIntoAcceptDraw()
+	{
+		// Opened as TheRexmaster2000 opens it when a draw condition is met.
+		TheRexmaster2000 rex = StartGame("Dunce");
+		TableManager.instance.OfferDraw(true);
+		Assert.Contains("AIOfferDraw", Playing());
+		TableManager.instance.RubyInputDrawOffer(true);
+		Host.Run(1f);
+		Assert.Equal("draw", rex.endingType);
+
+		rex = StartGame("Dunce");
+		Move("Gold Guard L", "A2");
+		TableManager.instance.OfferDraw(true);
+		TableManager.instance.RubyInputDrawOffer(false);
+		Assert.True(Host.RunUntil(Scenes.Idle));
+		Assert.Equal(Globals.instance.textAcceptDraw, TableManager.instance.labelNewGameMenu.text);
+		Move("Gold Guard L", "A3");
+		TableManager.instance.Concede(true);
+		TableManager.instance.RubyInputConcede(true);
+		Host.Run(1f);
+		Assert.Equal("draw", rex.endingType);
+	}
+
+	[Fact]
+	public void TheCameraOrbitsZoomsResetsAndIsStoredOnLeaving()
+	{
+		StartGame("Dunce");
+		Transform cam = CameraZoomManager.instance.transform;
+		Host.SetAxis("Mouse X", 1f);
+		Host.SetAxis("Mouse Y", 10f);
+		Host.MouseDown(1);
+		Host.Frames(60);
+		Host.MouseUp(1);
+		Assert.Equal(100f, Pivot().localEulerAngles.y, 2);
+		Assert.Equal(16f, Pivot().localEulerAngles.x);
+		Host.SetAxis("Mouse ScrollWheel", 0.25f);
+		Host.Frames(3);
+		Assert.Equal(-9f, cam.localPosition.z);
+
+		TableManager.instance.ResetCamera();
+		TableManager.instance.ResetCamera();
+		Assert.Equal(new[] { "cameraReset", "cameraResetFail" }, Playing());
+		Host.SetAxis("Mouse ScrollWheel", 0f);
+		Assert.True(Host.RunUntil(() => CameraPivotManager.instance.pivotOn));
+		Assert.Equal(new Vector3(60f, 0f, 0f), Pivot().localEulerAngles);
+		Assert.Equal(-13f, cam.localPosition.z);
+
+		Host.SetAxis("Mouse Y", 0f);
+		Host.MouseDown(1);
+		Host.Frames(30);
+		Host.MouseUp(1);
+		Host.SetAxis("Mouse ScrollWheel", -0.25f);
+		Host.Frame();
+		TableManager.instance.GoToNewGameMenu();
+		Host.Run(3.5f);
+		Globals.instance.camY = Globals.instance.camZoom = 0f;
+		FileIOManager.instance.LoadPrefs();
+		Assert.Equal(50f, Globals.instance.camY, 2);
+		Assert.Equal(-2f, Globals.instance.camZoom);
+	}
+
+	[Fact]
+	public void GameOverOkLeavesForTheNewGameMenu()
+	{
+		TheRexmaster2000 rex = StartGame("Dunce");
+		TableManager.instance.RubyInputConcede(true);
+		Host.Run(1f);
+		Assert.True(rex.modalGameOver.activeSelf);
+		TableManager.instance.GoToNewGameMenu();
+		Assert.True(Host.RunUntil(() => GameObject.Find("SCENE MGMT New Game Menu") != null));
+		Assert.Null(GameObject.Find("SCENE MGMT Table"));
+	}
+
+	[Fact]
+	public void SpaceHidesTheCanvasesAndAltAStartsTheDemo()
+	{
+		TheRexmaster2000 rex = StartGame("Dunce");
+		GameObject canvas = GameObject.Find("CANVAS Table"), permanents = GameObject.Find("** PERMANENTS **");
+		Host.Press(KeyCode.Space);
+		Host.Frames(3);
+		Assert.False(canvas.activeSelf || permanents.activeSelf);
+		Host.Release(KeyCode.Space);
+		Host.Frame();
+		Assert.True(canvas.activeSelf && permanents.activeSelf);
+
+		AltTap(KeyCode.A);
+		Transform demo = GameObject.Find("DEMO Table").transform, cam = demo.GetComponent<DemoManager>().cam.transform;
+		Vector3 angles = demo.localEulerAngles;
+		float zoom = cam.localPosition.z;
+		Host.Frame(0.5f);
+		Assert.Equal(angles.y - 0.5f, demo.localEulerAngles.y, 4);
+		Assert.Equal(angles.x - 0.25f, demo.localEulerAngles.x, 4);
+		Assert.Equal(zoom + 0.25f, cam.localPosition.z, 4);
+		Assert.Null(GameObject.Find("SCENE MGMT Table"));
+		Host.Run(21f);
+		Assert.Equal(GameObject.Find("B2").transform.position, rex.goldGuardL.transform.position);
+	}
+
+	[Fact]
+	public void TheModeExplanationShowsOncePerMode()
+	{
+		StartGame("Dunce");
+		Assert.NotNull(GameObject.Find("MODAL Mode Explain"));
+		Host.Tap(KeyCode.Escape);
+		Host.Run(3.5f);
+		Assert.Null(GameObject.Find("MODAL Mode Explain"));
+
+		// A new session reads the seen flag back from the prefs file.
+		StartGame("Dunce");
+		Host.Frame();
+		Assert.True(Globals.instance.battleMessageSeen);
+		Assert.Null(GameObject.Find("MODAL Mode Explain"));
+		StartDuel("Dunce");
+		Host.Frame();
+		Assert.NotNull(GameObject.Find("MODAL Mode Explain"));
+	}
 }
