@@ -126,9 +126,9 @@ public static partial class Scenes
 	/// The start's part: a new world with the permanent objects and the new game menu, the scene
 	/// builders registered, prefs and progress loaded as the first-load scene does.
 	/// </summary>
-	public static NewGameMenuManager Start()
+	public static NewGameMenuManager Start(int seed = 0)
 	{
-		Host.Reset();
+		Host.Reset(seed);
 		RegisterAll();
 		Permanents();
 		FileIOManager.instance.LoadPrefs();

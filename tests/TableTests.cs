@@ -46,31 +46,41 @@ public class TableTests : World
 		return CameraPivotManager.instance.transform;
 	}
 
+	/// <summary>Gold plays by Alt+C until the game is over or a draw is offered.</summary>
+	static void AltCUntilOverOrOffer(TheRexmaster2000 rex, ref bool thinkingShown)
+	{
+		bool shown = thinkingShown;
+		while (!rex.gameOver && TableManager.instance.rectTransformModalOfferDraw.localScale.x == 0f)
+		{
+			AltTap(KeyCode.C);
+			Assert.True(Host.RunUntil(() =>
+			{
+				shown |= rex.modalThinking && rex.modalThinking.activeSelf;
+				return Scenes.Idle() || TableManager.instance.rectTransformModalOfferDraw.localScale.x == 1f;
+			}));
+		}
+		thinkingShown = shown;
+	}
+
+	static int PiecesLeft(TheRexmaster2000 rex)
+	{
+		return Program.Board(rex).Count(char.IsLetter) - 5;
+	}
+
 	[Fact]
 	public void AltCPlaysJockeyToTheEndAndSavesProgressOnAWin()
 	{
 		TheRexmaster2000 rex = StartGame("Jockey");
 		bool thinkingShown = false;
-		while (!rex.gameOver)
-		{
-			AltTap(KeyCode.C);
-			Assert.True(Host.RunUntil(() =>
-			{
-				thinkingShown |= rex.modalThinking && rex.modalThinking.activeSelf;
-				return Scenes.Idle() || TableManager.instance.rectTransformModalOfferDraw.localScale.x == 1f;
-			}));
-			if (!Scenes.Idle()) TableManager.instance.RubyInputDrawOffer(true);
-		}
+		AltCUntilOverOrOffer(rex, ref thinkingShown);
 		Host.Run(1f);
 
 		Assert.True(thinkingShown);
 		Assert.True(rex.modalGameOver.activeSelf);
-		Assert.Contains(rex.endingType, new[] { "you win", "you lose", "draw" });
-		// A win saves 40 and an accepted draw 35 as battle progress; a loss saves nothing.
-		int progress = rex.endingType == "you win" ? 40 : rex.endingType == "draw" ? 35 : 0;
+		Assert.Equal("you win", rex.endingType);
 		Globals.instance.progressBattle = 0;
 		FileIOManager.instance.LoadProgress();
-		Assert.Equal(progress, Globals.instance.progressBattle);
+		Assert.Equal(40, Globals.instance.progressBattle);
 	}
 
 	[Fact]
@@ -157,23 +167,28 @@ public class TableTests : World
 	}
 
 	[Fact]
-	public void ADrawOfferEndsInADrawOrTurnsConcedeIntoAcceptDraw()
+	public void ADrawOfferOnTwoPiecesLeftOrTorvodorsRuleEndsInADrawOrTurnsConcedeIntoAcceptDraw()
 	{
-		// Opened as TheRexmaster2000 opens it when a draw condition is met.
-		TheRexmaster2000 rex = StartGame("Dunce");
-		TableManager.instance.OfferDraw(true);
+		// With these seeds, Dunce's game comes down to one piece a side, and Jockey's repeats
+		// itself with four pieces left.
+		bool thinkingShown = false;
+		TheRexmaster2000 rex = StartGame("Dunce", 17);
+		AltCUntilOverOrOffer(rex, ref thinkingShown);
+		Assert.False(rex.gameOver);
+		Assert.Equal(2, PiecesLeft(rex));
 		Assert.Contains("AIOfferDraw", Playing());
 		TableManager.instance.RubyInputDrawOffer(true);
 		Host.Run(1f);
 		Assert.Equal("draw", rex.endingType);
 
-		rex = StartGame("Dunce");
-		Move("Gold Guard L", "A2");
-		TableManager.instance.OfferDraw(true);
+		rex = StartGame("Jockey", 25);
+		AltCUntilOverOrOffer(rex, ref thinkingShown);
+		Assert.False(rex.gameOver);
+		Assert.Equal(4, PiecesLeft(rex));
 		TableManager.instance.RubyInputDrawOffer(false);
 		Assert.True(Host.RunUntil(Scenes.Idle));
+		Assert.True(rex.drawDeclined);
 		Assert.Equal(Globals.instance.textAcceptDraw, TableManager.instance.labelNewGameMenu.text);
-		Move("Gold Guard L", "A3");
 		TableManager.instance.Concede(true);
 		TableManager.instance.RubyInputConcede(true);
 		Host.Run(1f);

@@ -28,9 +28,9 @@ public abstract class World
 	}
 
 	/// <summary>Starts a single-player or two-player game from the new game menu and waits until the first side may click.</summary>
-	protected static TheRexmaster2000 StartGame(string opponent)
+	protected static TheRexmaster2000 StartGame(string opponent, int seed = 0)
 	{
-		Scenes.Start().StartNewGame(opponent);
+		Scenes.Start(seed).StartNewGame(opponent);
 		Assert.True(Host.RunUntil(() => TheRexmaster2000.instance != null && Scenes.Idle()));
 		return TheRexmaster2000.instance;
 	}

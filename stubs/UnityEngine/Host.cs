@@ -30,9 +30,10 @@ namespace UnityEngine
         public static Texture2D cursor;
         public static readonly List<string> guiLabels = new List<string>();
 
-        /// <summary>An empty world at time zero.</summary>
-        public static void Reset()
+        /// <summary>An empty world at time zero, its random numbers drawn from the seed.</summary>
+        public static void Reset(int seed = 0)
         {
+            Random.Seed(seed);
             foreach (GameObject o in objects) { o.destroyed = true; foreach (Component c in o.components) c.destroyed = true; }
             objects.Clear(); behaviours.Clear(); coroutines.Clear(); destroyQueue.Clear();
             held.Clear(); down.Clear(); up.Clear(); axes.Clear(); scenes.Clear(); loads.Clear(); guiLabels.Clear();

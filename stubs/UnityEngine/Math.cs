@@ -87,7 +87,8 @@ namespace UnityEngine
 
     public static class Random
     {
-        static readonly System.Random random = new System.Random();
+        static System.Random random = new System.Random(0);
+        internal static void Seed(int seed) { random = new System.Random(seed); }
         /// <summary>min inclusive, max exclusive.</summary>
         public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
         /// <summary>min and max inclusive.</summary>
