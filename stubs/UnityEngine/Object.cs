@@ -135,8 +135,6 @@ namespace UnityEngine
         {
             return Host.objects.FirstOrDefault(o => !o.destroyed && o.name == name && o.activeInHierarchy);
         }
-
-        public bool CompareTag(string t) { return tag == t; }
     }
 
     public class Component : Object
@@ -262,8 +260,6 @@ namespace UnityEngine
         }
 
         public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
 
         public Vector3 position
         {
