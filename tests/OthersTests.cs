@@ -125,6 +125,7 @@ public class OthersTests : World
 		Assert.False(Label("Trophies").enabled);
 
 		StartGame("2P");
+		Move("Gold Guard L", "A2");
 		Host.PointAt(GameObject.Find("IMG BTN Undo"));
 		Assert.True(Label("Undo").enabled);
 		Assert.Contains("guiMouseOver", Playing());

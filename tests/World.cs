@@ -32,6 +32,8 @@ public abstract class World
 	{
 		Scenes.Start(seed).StartNewGame(opponent);
 		Assert.True(Host.RunUntil(() => TheRexmaster2000.instance != null && Scenes.Idle()));
+		// The table's Start runs in the frame after it is built.
+		Host.Frame();
 		return TheRexmaster2000.instance;
 	}
 
