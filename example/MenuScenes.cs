@@ -17,11 +17,6 @@ public static partial class Scenes
 		Host.RegisterScene("5 Table", () => Table());
 	}
 
-	static void Link(object owner, string field, object value)
-	{
-		owner.GetType().GetField(field).SetValue(owner, value);
-	}
-
 	/// <summary>
 	/// "0 Vanity Cards": the four managers the scene clears when it ends (Globals, FileIOManager,
 	/// TranslationManager, CursorManager), the cards, the language and team choices and the loading bar.
@@ -31,9 +26,7 @@ public static partial class Scenes
 		GameObject globals = Make("GLOBALS Vanity Cards");
 		Globals global = globals.AddComponent<Globals>();
 		Manager<FileIOManager>(globals);
-		TranslationManager translation = Manager<TranslationManager>(globals);
-		foreach (string language in Languages)
-			Link(translation, "language" + language, Text("Languages/lang" + language + ".txt"));
+		Translation(globals);
 		Manager<CursorManager>(globals);
 
 		GameObject scene = Make("SCENE MGMT Vanity Cards");

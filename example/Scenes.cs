@@ -54,6 +54,12 @@ public static partial class Scenes
 
 	public static AudioClip Clip(string name) { return new AudioClip { name = name }; }
 
+	/// <summary>Sets an Inspector link by its field's name.</summary>
+	static void Link(object owner, string field, object value)
+	{
+		owner.GetType().GetField(field).SetValue(owner, value);
+	}
+
 	static void Activate(params GameObject[] roots)
 	{
 		foreach (GameObject go in roots) go.SetActive(true);
@@ -65,9 +71,7 @@ public static partial class Scenes
 		GameObject root = Make("** PERMANENTS **");
 		root.AddComponent<Globals>();
 		Manager<FileIOManager>(root);
-		TranslationManager translation = Manager<TranslationManager>(root);
-		foreach (string language in Languages)
-			typeof(TranslationManager).GetField("language" + language).SetValue(translation, Text("Languages/lang" + language + ".txt"));
+		Translation(root);
 
 		GameObject pa = Make("PASystemManager", root);
 		for (int i = 0; i < 6; i++) pa.AddComponent<AudioSource>();
@@ -78,7 +82,7 @@ public static partial class Scenes
 		music.audioSource = boombox.AddComponent<AudioSource>();
 		music.musicMenu = Clip("Menu");
 		music.musicTutorial = Clip("Tutorial");
-		for (int i = 0; i < 8; i++) typeof(BoomboxManager).GetField("musicGameplay" + i).SetValue(music, Clip("Gameplay" + i));
+		for (int i = 0; i < 8; i++) Link(music, "musicGameplay" + i, Clip("Gameplay" + i));
 		music.musicCredits = Clip("Credits");
 		music.davisDroz = Clip("davisanddroztheme");
 		music.audioSource.clip = music.musicMenu;
@@ -145,6 +149,14 @@ public static partial class Scenes
 	{
 		TheRexmaster2000 rex = TheRexmaster2000.instance;
 		return rex.gameOver || rex.clicksOn && !rex.thinking && (!Globals.instance.singlePlayer || rex.goldTurn);
+	}
+
+	/// <summary>The TranslationManager with the ten language files.</summary>
+	static void Translation(GameObject root)
+	{
+		TranslationManager translation = Manager<TranslationManager>(root);
+		foreach (string language in Languages)
+			Link(translation, "language" + language, Text("Languages/lang" + language + ".txt"));
 	}
 
 	static T Manager<T>(GameObject root) where T : MonoBehaviour
@@ -272,11 +284,11 @@ public static partial class Scenes
 			baseCollider.enabled = i < 5;
 			MeshFilter baseMesh = pieceBase.AddComponent<MeshFilter>();
 			pieceBase.AddComponent<MeshRenderer>();
-			typeof(TableManager).GetField(tableFields[i] + "MeshFilter").SetValue(table, bodyMesh);
-			typeof(TableManager).GetField(tableFields[i] + "MeshCollider").SetValue(table, body);
-			typeof(TableManager).GetField(tableFields[i] + "BaseMeshFilter").SetValue(table, baseMesh);
-			typeof(TableManager).GetField(tableFields[i] + "BaseMeshCollider").SetValue(table, baseCollider);
-			typeof(TheRexmaster2000).GetField(rexFields[i]).SetValue(rex, piece);
+			Link(table, tableFields[i] + "MeshFilter", bodyMesh);
+			Link(table, tableFields[i] + "MeshCollider", body);
+			Link(table, tableFields[i] + "BaseMeshFilter", baseMesh);
+			Link(table, tableFields[i] + "BaseMeshCollider", baseCollider);
+			Link(rex, rexFields[i], piece);
 			if (i == 2 || i == 7)
 			{
 				GameObject gem = Make(i == 2 ? "Gold gem" : "Red gem", piece);
@@ -293,7 +305,7 @@ public static partial class Scenes
 				GameObject grave = Make(side + " Grave " + (g == 5 ? "END" : g.ToString()), graves);
 				grave.transform.position = new Vector3(side == "Gold" ? -3f : 11f, 0f, g * 1.5f);
 				string field = (side == "Gold" ? "goldGrave" : "redGrave") + (g == 5 ? "END" : g.ToString());
-				typeof(TheRexmaster2000).GetField(field).SetValue(rex, grave);
+				Link(rex, field, grave);
 			}
 
 		GameObject pivot = Make("CAM PIVOT Table");
