@@ -11,7 +11,7 @@ public static class Program
 	public static void Main(string[] args)
 	{
 		string opponent = args.Length > 0 ? args[0] : "Dunce";
-		NewGameMenuManager menu = Scenes.Start();
+		NewGameMenuManager menu = Scenes.Start(Environment.TickCount);
 		menu.StartNewGame(opponent);
 		Host.RunUntil(() => TheRexmaster2000.instance != null && Scenes.Idle());
 		TheRexmaster2000 rex = TheRexmaster2000.instance;
