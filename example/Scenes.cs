@@ -88,7 +88,7 @@ public static partial class Scenes
 		music.audioSource.clip = music.musicMenu;
 
 		GameObject canvas = UI("CANVAS Permanents", root);
-		SettingsManager settings = Manager<SettingsManager>(root);
+		SettingsManager settings = Make(nameof(SettingsManager), root).AddComponent<SettingsManager>();
 		settings.rectTransform = UI("PANEL Settings", canvas).GetComponent<RectTransform>();
 		settings.rectTransform.anchoredPosition = new Vector2(0f, -526f);
 		settings.rectTransformBackdrop = Text<Image>("IMG Backdrop Settings", canvas).rectTransform;
@@ -112,15 +112,17 @@ public static partial class Scenes
 		GameObject gameJolt = Make("GameJoltManager", root);
 		Host.Fill(gameJolt.AddComponent<AudioSource>());
 		gameJolt.AddComponent<GameJoltManager>();
-		GameJoltAssistant assistant = Manager<GameJoltAssistant>(root);
+		GameJoltAssistant assistant = Make(nameof(GameJoltAssistant), root).AddComponent<GameJoltAssistant>();
 		GameJolt.UI.Manager gameJoltUI = GameJolt.API.Core.MonoSingleton<GameJolt.UI.Manager>.Instance;
 		assistant.signInWindow = gameJoltUI.signInWindow;
 		assistant.trophiesWindow = gameJoltUI.trophiesWindow;
 		assistant.leaderboardsWindow = gameJoltUI.leaderboardsWindow;
+		Host.Fill(assistant);
 
-		SceneTransitionManager transition = Manager<SceneTransitionManager>(root);
+		SceneTransitionManager transition = Make(nameof(SceneTransitionManager), root).AddComponent<SceneTransitionManager>();
 		transition.img = Text<Image>("IMG Transition", canvas);
 		transition.rectTransform = transition.img.rectTransform;
+		Host.Fill(transition);
 
 		Activate(root);
 		return root;

@@ -27,6 +27,8 @@ namespace UnityEngine
         public static GameObject hovered;
         public static Vector3 mousePosition;
         public static bool quit;
+        /// <summary>The scene loaded last.</summary>
+        public static string scene;
         public static Texture2D cursor;
         public static readonly List<string> guiLabels = new List<string>();
 
@@ -38,7 +40,7 @@ namespace UnityEngine
             objects.Clear(); behaviours.Clear(); coroutines.Clear(); destroyQueue.Clear();
             held.Clear(); down.Clear(); up.Clear(); axes.Clear(); scenes.Clear(); loads.Clear(); guiLabels.Clear();
             Array.Clear(mouseHeld); Array.Clear(mouseDown); Array.Clear(mouseUp);
-            sceneToLoad = null; pointed = null; hovered = null; quit = false; cursor = null;
+            sceneToLoad = null; scene = null; pointed = null; hovered = null; quit = false; cursor = null;
             mousePosition = new Vector3(0f, 0f, 0f);
             Time.time = 0f; Time.deltaTime = 0f;
             Screen.width = 1920; Screen.height = 1080;
@@ -102,6 +104,12 @@ namespace UnityEngine
             return true;
         }
 
+        /// <summary>The live components of a type, those on active objects first.</summary>
+        public static IEnumerable<Component> Components(Type type)
+        {
+            return objects.Where(o => !o.destroyed).OrderBy(o => !o.activeInHierarchy).SelectMany(o => o.components).Where(c => !c.destroyed && type.IsInstanceOfType(c));
+        }
+
         static void DestroyNow(GameObject go)
         {
             if (go.destroyed) return;
@@ -116,6 +124,7 @@ namespace UnityEngine
         {
             foreach (GameObject go in objects.Where(o => o.transform.parent == null && !o.keep).ToList()) DestroyNow(go);
             behaviours.RemoveAll(b => b.destroyed);
+            scene = name;
             if (scenes.TryGetValue(name, out Action builder)) builder();
         }
 
