@@ -8,6 +8,7 @@ using System.Text;
 using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 
 /// <summary>
 /// The start: does the host's part. With no argument it loads the first scene as the engine
@@ -17,7 +18,10 @@ using UnityEngine.SceneManagement;
 public static class Program
 {
 	static string scene, board;
-	static readonly Dictionary<TMP_Text, string> shown = new Dictionary<TMP_Text, string>();
+	static TheRexmaster2000 boardOf;
+	static Dictionary<TMP_Text, string> shown = new Dictionary<TMP_Text, string>();
+	static readonly Dictionary<Button, bool> interactable = new Dictionary<Button, bool>();
+	static readonly List<string> drawn = new List<string>();
 	static int notifications;
 	static TheRexmaster2000 ended;
 
@@ -126,23 +130,32 @@ public static class Program
 		return null;
 	}
 
-	/// <summary>Frames while the condition holds (one at least), watching the scene and the board.</summary>
+	/// <summary>
+	/// Frames while the condition holds (one at least, and one more after a scene loads, so that its
+	/// Start methods run), watching the scene, the board and the GUI labels drawn.
+	/// </summary>
 	static void Run(Func<bool> more)
 	{
+		bool loaded;
 		do
 		{
 			Host.Frame();
-			if (Host.scene != scene && Host.scene != null) Console.WriteLine("Scene: " + (scene = Host.scene));
+			drawn.AddRange(Host.guiLabels.Except(drawn).ToList());
+			loaded = Host.scene != scene && Host.scene != null;
+			if (loaded) Console.WriteLine("Scene: " + (scene = Host.scene));
 			TheRexmaster2000 rex = TheRexmaster2000.instance;
 			string now = rex != null ? Board(rex) : null;
-			if (now != null && now != board) Console.WriteLine(board = now);
-		} while (!Host.quit && more());
+			if (now != null && (now != board || rex != boardOf)) Console.WriteLine(board = now);
+			boardOf = rex;
+		} while (!Host.quit && (loaded || more()));
 	}
 
 	/// <summary>
 	/// Runs until the game waits for input again (at the table, until the side to play may click or
-	/// the game is over; elsewhere three seconds), then prints the texts that changed, new
-	/// notifications and the result at game over.
+	/// the game-over modal opens; elsewhere three seconds), then prints the texts that changed (a
+	/// text under an object scaled to zero does not show, and one that stops showing is forgotten),
+	/// the GUI labels drawn, new notifications, the buttons whose interactable state changed and the
+	/// result at game over.
 	/// </summary>
 	static void Settle()
 	{
@@ -151,18 +164,36 @@ public static class Program
 		{
 			TheRexmaster2000 rex = TheRexmaster2000.instance;
 			if (rex == null) return Time.time < start + 3f;
-			return Time.time < start + 120f && !(Scenes.Idle() && (!rex.gameOver || rex.endingType != null));
+			return Time.time < start + 120f && !(Scenes.Idle() && (!rex.gameOver || rex.endingType != null && !Closed(rex.modalGameOver.transform)));
 		});
+		Dictionary<TMP_Text, string> showing = new Dictionary<TMP_Text, string>();
 		foreach (TMP_Text text in Host.Components(typeof(TMP_Text)).Cast<TMP_Text>().ToList())
 		{
-			if (!text.isActiveAndEnabled || text.color.a <= 0f || (text.text ?? "") == (shown.GetValueOrDefault(text) ?? "")) continue;
-			shown[text] = text.text;
-			Console.WriteLine(text.name + ": " + text.text.Replace("\n", "\\n"));
+			if (!text.isActiveAndEnabled || text.color.a <= 0f || string.IsNullOrEmpty(text.text) || Closed(text.transform)) continue;
+			showing[text] = text.text;
+			if (text.text != shown.GetValueOrDefault(text)) Console.WriteLine(text.name + ": " + text.text.Replace("\n", "\\n"));
 		}
+		shown = showing;
+		foreach (string label in drawn) Console.WriteLine("GUI: " + label);
+		drawn.Clear();
 		GameJolt.UI.Manager ui = Host.Components(typeof(GameJolt.UI.Manager)).Cast<GameJolt.UI.Manager>().FirstOrDefault();
 		for (; ui != null && notifications < ui.notifications.Count; notifications++) Console.WriteLine(ui.notifications[notifications]);
+		foreach (Button button in Host.Components(typeof(Button)).Cast<Button>().ToList())
+		{
+			if (!button.gameObject.activeInHierarchy || button.interactable == interactable.GetValueOrDefault(button, true)) continue;
+			interactable[button] = button.interactable;
+			Console.WriteLine(button.name + ": " + (button.interactable ? "interactable" : "not interactable"));
+		}
 		TheRexmaster2000 table = TheRexmaster2000.instance;
 		if (table != null && table.endingType != null && table != ended) Console.WriteLine("Game over: " + (ended = table).endingType);
+	}
+
+	/// <summary>True under an object scaled to zero, as a closed modal is.</summary>
+	static bool Closed(Transform transform)
+	{
+		for (; transform != null; transform = transform.parent)
+			if (transform.localScale.x == 0f || transform.localScale.y == 0f) return true;
+		return false;
 	}
 
 	/// <summary>Row 5 (red's side) on top; upper case gold, lower case red.</summary>

@@ -332,11 +332,11 @@ public static partial class Scenes
 		table.labelUndo = Text<TextMeshProUGUI>("TXT LABEL Undo", canvas);
 		table.labelResetCamera = Text<TextMeshProUGUI>("TXT LABEL Reset Cam", canvas);
 		table.labelNewGameMenu = Text<TextMeshProUGUI>("TXT LABEL New Game Menu", canvas);
-		table.rectTransformModalConcede = Modal("MODAL Concede", canvas);
-		table.rectTransformModalOfferDraw = Modal("MODAL Offer Draw", canvas);
-		table.rectTransformModalThinking = Modal("MODAL Thinking", canvas);
+		table.rectTransformModalConcede = Modal("MODAL Concede", canvas, table, "txtConcede", "txtConcedeYes", "txtConcedeNo");
+		table.rectTransformModalOfferDraw = Modal("MODAL Offer Draw", canvas, table, "txtDrawOffer", "txtDrawExplain", "txtDrawAccept", "txtDrawDecline");
+		table.rectTransformModalThinking = Modal("MODAL Thinking", canvas, table, "txtThinking");
 		rex.modalThinking = table.rectTransformModalThinking.gameObject;
-		rex.modalGameOver = Modal("MODAL Game Over", canvas).gameObject;
+		rex.modalGameOver = Modal("MODAL Game Over", canvas, table, "txtGameOver", "txtGameOverOK").gameObject;
 		table.imgBackdropConcede = Text<Image>("IMG Backdrop Concede", canvas);
 		table.rectTransformBackdropConcede = table.imgBackdropConcede.rectTransform;
 		table.imgBackdropOfferDraw = Text<Image>("IMG Backdrop Offer Draw", canvas);
@@ -375,11 +375,12 @@ public static partial class Scenes
 		return rex;
 	}
 
-	/// <summary>A modal panel, closed (scale 0) as the scene holds it.</summary>
-	static RectTransform Modal(string name, GameObject canvas)
+	/// <summary>A modal panel, closed (scale 0) as the scene holds it, with the table's texts inside it, named after their fields.</summary>
+	static RectTransform Modal(string name, GameObject canvas, TableManager table, params string[] texts)
 	{
 		RectTransform modal = UI(name, canvas).GetComponent<RectTransform>();
 		modal.localScale = new Vector3(0f, 0f, 1f);
+		foreach (string text in texts) Link(table, text, Text<TextMeshProUGUI>(text, modal.gameObject));
 		return modal;
 	}
 }

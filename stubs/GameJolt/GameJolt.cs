@@ -85,10 +85,13 @@ namespace GameJolt.API
             callback(user == null ? null : new Trophy { ID = id, Unlocked = Service.Held(user).Contains(id) });
         }
 
+        /// <summary>A trophy the user did not hold is unlocked and its toast queued.</summary>
         public static void Unlock(int id, Action<bool> callback)
         {
             User user = MonoSingleton<Manager>.Instance.CurrentUser;
-            callback(user != null && Service.Held(user).Add(id));
+            bool unlocked = user != null && Service.Held(user).Add(id);
+            if (unlocked) MonoSingleton<GameJolt.UI.Manager>.Instance.QueueNotification("Trophy unlocked: " + id);
+            callback(unlocked);
         }
     }
 

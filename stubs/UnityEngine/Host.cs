@@ -120,12 +120,18 @@ namespace UnityEngine
             objects.Remove(go);
         }
 
+        /// <summary>A scene with no builder is not in the build: one line is logged and the current scene stays.</summary>
         internal static void LoadNow(string name)
         {
+            if (!scenes.TryGetValue(name, out Action builder))
+            {
+                Debug.Log("Scene '" + name + "' is not in the build.");
+                return;
+            }
             foreach (GameObject go in objects.Where(o => o.transform.parent == null && !o.keep).ToList()) DestroyNow(go);
             behaviours.RemoveAll(b => b.destroyed);
             scene = name;
-            if (scenes.TryGetValue(name, out Action builder)) builder();
+            builder();
         }
 
         public static void Press(KeyCode key) { held.Add(key); down.Add(key); }
