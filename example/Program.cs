@@ -18,7 +18,6 @@ using UnityEngine.UI;
 public static class Program
 {
 	static string scene, board;
-	static TheRexmaster2000 boardOf;
 	static Dictionary<TMP_Text, string> shown = new Dictionary<TMP_Text, string>();
 	static readonly Dictionary<Button, bool> interactable = new Dictionary<Button, bool>();
 	static readonly List<string> drawn = new List<string>();
@@ -132,7 +131,8 @@ public static class Program
 
 	/// <summary>
 	/// Frames while the condition holds (one at least, and one more after a scene loads, so that its
-	/// Start methods run), watching the scene, the board and the GUI labels drawn.
+	/// Start methods run), watching the scene, the board (again for each new scene) and the GUI
+	/// labels drawn.
 	/// </summary>
 	static void Run(Func<bool> more)
 	{
@@ -142,11 +142,14 @@ public static class Program
 			Host.Frame();
 			drawn.AddRange(Host.guiLabels.Except(drawn).ToList());
 			loaded = Host.scene != scene && Host.scene != null;
-			if (loaded) Console.WriteLine("Scene: " + (scene = Host.scene));
+			if (loaded)
+			{
+				Console.WriteLine("Scene: " + (scene = Host.scene));
+				board = null;
+			}
 			TheRexmaster2000 rex = TheRexmaster2000.instance;
 			string now = rex != null ? Board(rex) : null;
-			if (now != null && (now != board || rex != boardOf)) Console.WriteLine(board = now);
-			boardOf = rex;
+			if (now != null && now != board) Console.WriteLine(board = now);
 		} while (!Host.quit && (loaded || more()));
 	}
 
