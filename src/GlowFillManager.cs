@@ -88,6 +88,8 @@ public class GlowFillManager : MonoBehaviour
 		
 		// Clear old references
 		oldSpaceRenderers.Clear();
+		if (replacePreviousMoves)
+			spaceRenderers.Clear();
 		
 		// Kill alpha on all non-targeted surfaces when replacing pieces
 		for (int i = 0; i < 25; i++)
@@ -100,7 +102,7 @@ public class GlowFillManager : MonoBehaviour
 		// Show new glow, coming from transparent to semi-transparent
 		foreach (GameObject space in selectedPieceMoves.availableMoves)
 		{
-			// spaceRenderers is not cleared here, so a second HeatUpGlow without a CoolOffGlow in
+			// Unless replacePreviousMoves is set, a second HeatUpGlow without a CoolOffGlow in
 			// between adds squares on top of the previous set.
 			spaceRenderers.Add(space.GetComponent<SpriteRenderer>());
 		}
@@ -165,14 +167,12 @@ public class GlowFillManager : MonoBehaviour
 		// Stop heat-up coroutine first
 		StopAllCoroutines();
 		
-		// Start the cool off at current level
-		glowAmount = spaceRenderers[0].color[3];
+		// Start the cool off at current level, or at 0 when a piece with no moves heated no squares
+		glowAmount = spaceRenderers.Count > 0 ? spaceRenderers[0].color[3] : 0f;
 		
 		// Move color references while they're accurate
 		foreach (SpriteRenderer spaceRenderer in spaceRenderers)
 		{
-			// spaceRenderers[0] above throws if no moves were heated, so this needs at least one
-			// square.
 			oldSpaceRenderers.Add(spaceRenderer);
 		}
 

@@ -460,7 +460,7 @@ public class TranslationManager : MonoBehaviour {
 		labelSong.text = Globals.instance.textSettingsSong;
 		labelLanguage.text = Globals.instance.textSettingsLanguage;
 		labelQuality.text = Globals.instance.textSettingsQuality;
-		labelSwitchColours.text = Globals.instance.textPlayerColour;
+		labelSwitchColours.text = Globals.instance.textSettingsSwitch;
 		labelPieceStyle.text = Globals.instance.textSettingsPieces;
 		labelPieceLabels.text = Globals.instance.textSettingsLabels;
 		decalDefaults.text = Globals.instance.textSettingsReset;

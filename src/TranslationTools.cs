@@ -59,9 +59,9 @@ public class TranslationTools : MonoBehaviour
 	private void RenumberFile(string language)
 	{
 		// Open file
-		StreamReader fileIn = File.OpenText(directoryInput + prefix + language + suffix);
+		using StreamReader fileIn = File.OpenText(directoryInput + prefix + language + suffix);
 		// Create file; open file
-		StreamWriter fileOut = File.CreateText(directoryOutput + prefix + language + "_renum" + suffix);
+		using StreamWriter fileOut = File.CreateText(directoryOutput + prefix + language + "_renum" + suffix);
 
 		// Write correct line codes
 		for (int i = 0; i < translationLength; i++)
@@ -88,12 +88,12 @@ public class TranslationTools : MonoBehaviour
 	private void CollateComparison(string languageA, string languageB, bool removeLineCode, bool replaceBreaks)
 	{
 		// Open files
-		StreamReader fileInA = File.OpenText(directoryInput + prefix + languageA + suffix);
+		using StreamReader fileInA = File.OpenText(directoryInput + prefix + languageA + suffix);
 		// Both files are read in step, so line i of A is paired with line i of B; a shorter file
 		// ends the run with an exception.
-		StreamReader fileInB = File.OpenText(directoryInput + prefix + languageB + suffix);
+		using StreamReader fileInB = File.OpenText(directoryInput + prefix + languageB + suffix);
 		// Create file; open file
-		StreamWriter fileOut = File.CreateText(directoryOutput + languageA + "-" + languageB + "_compare" + suffix);
+		using StreamWriter fileOut = File.CreateText(directoryOutput + languageA + "-" + languageB + "_compare" + suffix);
 
 		// Write correct line codes
 		for (int i = 0; i < translationLength; i++)

@@ -231,7 +231,7 @@ public class TutorialManager : MonoBehaviour {
 		// The parked caption sits one screen width to the right. On narrower aspect ratios it gets
 		// an extra 100 units so that none of it shows at the edge.
 		marqueePushDistance = Screen.width;
-		if (Screen.width / Screen.height < 1.4) {
+		if ((float)Screen.width / Screen.height < 1.4) {
 			marqueePushDistance += 100f;
 		}
 		marqueePushDestination = new Vector2(marqueePushDistance, secondMarquee.anchoredPosition.y);

@@ -24,6 +24,25 @@ public class TableTests : World
 		Assert.True(rex.clicksOn);
 	}
 
+	[Fact]
+	public void AHemmedInPieceMayBeSelectedAndThenAnother()
+	{
+		TheRexmaster2000 rex = StartGame("2P");
+		Move("Gold King", "B2");
+		Move("Red Guard L", "E4");
+		Move("Gold King", "A2");
+		Move("Red Guard L", "E5");
+		Move("Gold Priest R", "C2");
+		Move("Red Guard L", "E4");
+		Move("Gold Priest R", "B2");
+		Move("Red Guard L", "E5");
+		// A2, B1 and B2 hold gold pieces, so Gold Guard L on A1 has no moves.
+		Host.Click(GameObject.Find("Gold Guard L"));
+		Assert.Equal("Gold Guard L", rex.selectedPiece);
+		Move("Gold Guard R", "E2");
+		Assert.Equal("E2", rex.goldGuardRpos);
+	}
+
 	static void AltTap(KeyCode key)
 	{
 		Host.Press(KeyCode.LeftAlt);
