@@ -376,10 +376,10 @@ public class TheRexmaster2000 : MonoBehaviour
 		}
 
 		// The board square object is found by the piece's position name, e.g. "C1".
-		GameObject goPiece = GameObject.Find(goPos);
+		GameObject goSquare = GameObject.Find(goPos);
 
 		selectedPieceMoves = go.GetComponent<IdentifyMoves>();
-		selectedPieceMoves.LookForMoves(goPiece);
+		selectedPieceMoves.LookForMoves(goSquare);
 		// Only legal target squares get their box colliders turned on, so a click elsewhere cannot
 		// move the piece.
 		foreach (var i in selectedPieceMoves.availableMoves)
@@ -863,67 +863,67 @@ public class TheRexmaster2000 : MonoBehaviour
 	{
 		// Each team starts with 2 guards, 2 priests and 1 king, 5 pieces in all; each piece at
 		// "dead" takes one away.
-		int goldWalkingFlak = 2;
-		int goldAttack = 2;
-		int goldAttackFlak = 1;
+		int goldGuards = 2;
+		int goldPriests = 2;
+		int goldKings = 1;
 		int goldTotalChess = 0;
-		int redWalkingFlak = 2;
-		int redAttack = 2;
-		int redAttackFlak = 1;
+		int redGuards = 2;
+		int redPriests = 2;
+		int redKings = 1;
 		int redTotalChess = 0;
 
 		if (goldGuardLpos == "dead")
 		{
-			goldWalkingFlak--;
+			goldGuards--;
 		}
 
 		if (goldPriestLpos == "dead")
 		{
-			goldAttack--;
+			goldPriests--;
 		}
 
 		if (goldKingpos == "dead")
 		{
-			goldAttackFlak--;
+			goldKings--;
 		}
 
 		if (goldPriestRpos == "dead")
 		{
-			goldAttack--;
+			goldPriests--;
 		}
 
 		if (goldGuardRpos == "dead")
 		{
-			goldWalkingFlak--;
+			goldGuards--;
 		}
 
 		if (redGuardLpos == "dead")
 		{
-			redWalkingFlak--;
+			redGuards--;
 		}
 
 		if (redPriestLpos == "dead")
 		{
-			redAttack--;
+			redPriests--;
 		}
 
 		if (redKingpos == "dead")
 		{
-			redAttackFlak--;
+			redKings--;
 		}
 
 		if (redPriestRpos == "dead")
 		{
-			redAttack--;
+			redPriests--;
 		}
 
 		if (redGuardRpos == "dead")
 		{
-			redWalkingFlak--;
+			redGuards--;
 		}
 
-		goldTotalChess = goldWalkingFlak + goldAttack + goldAttackFlak;
-		redTotalChess = redWalkingFlak + redAttack + redAttackFlak;
+		goldTotalChess = goldGuards + goldPriests + goldKings;
+		redTotalChess = redGuards + redPriests + redKings;
 
 		int total = goldTotalChess + redTotalChess;
 
@@ -1123,7 +1123,7 @@ public class TheRexmaster2000 : MonoBehaviour
 	/// </summary>
 	void FlipColliders(bool flip)
 	{
-		bool oldFlip = !flip;
+		bool redEnabled = !flip;
 		if (goldGuardLcoll != null)
 		{
 			goldGuardLcoll.enabled = flip;
@@ -1170,47 +1170,47 @@ public class TheRexmaster2000 : MonoBehaviour
 		}
 		if (redGuardLcoll != null)
 		{
-			redGuardLcoll.enabled = oldFlip;
+			redGuardLcoll.enabled = redEnabled;
 		}
 		if (redGuardLbaseColl != null)
 		{
-			redGuardLbaseColl.enabled = oldFlip;
+			redGuardLbaseColl.enabled = redEnabled;
 		}
 		if (redPriestLcoll != null)
 		{
-			redPriestLcoll.enabled = oldFlip;
+			redPriestLcoll.enabled = redEnabled;
 		}
 		if (redPriestLbaseColl != null)
 		{
-			redPriestLbaseColl.enabled = oldFlip;
+			redPriestLbaseColl.enabled = redEnabled;
 		}
 		if (redKingcoll != null)
 		{
-			redKingcoll.enabled = oldFlip;
+			redKingcoll.enabled = redEnabled;
 		}
 		if (redKingBaseColl != null)
 		{
-			redKingBaseColl.enabled = oldFlip;
+			redKingBaseColl.enabled = redEnabled;
 		}
 		if (redKingGemColl != null)
 		{
-			redKingGemColl.enabled = oldFlip;
+			redKingGemColl.enabled = redEnabled;
 		}
 		if (redPriestRcoll != null)
 		{
-			redPriestRcoll.enabled = oldFlip;
+			redPriestRcoll.enabled = redEnabled;
 		}
 		if (redPriestRbaseColl != null)
 		{
-			redPriestRbaseColl.enabled = oldFlip;
+			redPriestRbaseColl.enabled = redEnabled;
 		}
 		if (redGuardRcoll != null)
 		{
-			redGuardRcoll.enabled = oldFlip;
+			redGuardRcoll.enabled = redEnabled;
 		}
 		if (redGuardRbaseColl != null)
 		{
-			redGuardRbaseColl.enabled = oldFlip;
+			redGuardRbaseColl.enabled = redEnabled;
 		}
 	}
 
@@ -1337,7 +1337,7 @@ public class TheRexmaster2000 : MonoBehaviour
 	/// Sends the captured piece straight to the losing team's END spot and moves the capturing
 	/// piece onto its square; it must run before the game-end call clears selection.
 	/// </summary>
-	void KillLastPiece(bool goldWin, string deadPiece)
+	void KillLastPiece(bool goldWin, string deadPiecePos)
 	{
 		//Get the piece that gets killed at last
 		GameObject go = GameObject.Find(selectedPiece);
@@ -1347,39 +1347,39 @@ public class TheRexmaster2000 : MonoBehaviour
 		// goldGuardL is the fallback if the square name matches no position; every named position
 		// is checked after it.
 		GameObject lastDead = goldGuardL; //dead piece after that players are defeated
-		if (deadPiece == goldPriestLpos)
+		if (deadPiecePos == goldPriestLpos)
 		{
 			lastDead = goldPriestL;
 		}
-		else if (deadPiece == goldKingpos)
+		else if (deadPiecePos == goldKingpos)
 		{
 			lastDead = goldKing;
 		}
-		else if (deadPiece == goldPriestRpos)
+		else if (deadPiecePos == goldPriestRpos)
 		{
 			lastDead = goldPriestR;
 		}
-		else if (deadPiece == goldGuardRpos)
+		else if (deadPiecePos == goldGuardRpos)
 		{
 			lastDead = goldGuardR;
 		}
-		else if (deadPiece == redGuardLpos)
+		else if (deadPiecePos == redGuardLpos)
 		{
 			lastDead = redGuardL;
 		}
-		else if (deadPiece == redPriestLpos)
+		else if (deadPiecePos == redPriestLpos)
 		{
 			lastDead = redPriestL;
 		}
-		else if (deadPiece == redKingpos)
+		else if (deadPiecePos == redKingpos)
 		{
 			lastDead = redKing;
 		}
-		else if (deadPiece == redPriestRpos)
+		else if (deadPiecePos == redPriestRpos)
 		{
 			lastDead = redPriestR;
 		}
-		else if (deadPiece == redGuardRpos)
+		else if (deadPiecePos == redGuardRpos)
 		{
 			lastDead = redGuardR;
 		}
@@ -1390,9 +1390,9 @@ public class TheRexmaster2000 : MonoBehaviour
 			//red team
 			losingTeamEND = redGraveEND;
 		}
-		GameObject destroyed = GameObject.Find(deadPiece);
+		GameObject deadPieceSquare = GameObject.Find(deadPiecePos);
 		LeanTween.move(lastDead, losingTeamEND.transform, 0.3f).setEase(LeanTweenType.easeInOutCirc).setDelay(0.03f);
-		go.GetComponent<PieceManager>().MoveToNewSquare(destroyed.transform.position, false, false);
+		go.GetComponent<PieceManager>().MoveToNewSquare(deadPieceSquare.transform.position, false, false);
 	}
 
 	/// <summary>
