@@ -25,7 +25,7 @@ public class TorvodorEngine : MonoBehaviour
     public int moveNumber;
     /// <summary>
     /// This counts non-capture moves since the last capture and doubles as the next write index
-    /// into previousMoves.
+    /// into previousBoards.
     /// </summary>
     private int sinceCapture;
 
@@ -101,7 +101,7 @@ public class TorvodorEngine : MonoBehaviour
     /// These are board snapshots after each non-capture move, read by CheckForDraw. sinceCapture
     /// indexes them, so they are valid only from 0 to sinceCapture - 1.
     /// </summary>
-    private string[] previousMoves = new string[256];
+    private string[] previousBoards = new string[256];
 
 
     /// <summary>
@@ -227,7 +227,7 @@ public class TorvodorEngine : MonoBehaviour
     {
         string list = FindAllMoves(blood);
         string moveToMake = string.Empty;
-        int previousScore = -initialAlphabetaScore;
+        int bestScore = -initialAlphabetaScore;
         int currentScore = -initialAlphabetaScore;
 
         for (int i = 0; i < list.Length; i += 5)
@@ -245,7 +245,7 @@ public class TorvodorEngine : MonoBehaviour
                 if((blood && thisMove[4] == 'k') || (!blood && thisMove[4] == 'K'))
                 {
                     moveToMake = thisMove;
-                    previousScore = initialAlphabetaScore;
+                    bestScore = initialAlphabetaScore;
                     break;
                 }
             }
@@ -256,7 +256,7 @@ public class TorvodorEngine : MonoBehaviour
             {
                 moveToMake = thisMove;
                 UndoMove(thisMove);
-                previousScore = initialAlphabetaScore;
+                bestScore = initialAlphabetaScore;
                 break;
             }
             QualityMonitor.instance.ResetCount();
@@ -297,10 +297,10 @@ public class TorvodorEngine : MonoBehaviour
             }
             // Because of >=, a later move with an equal score replaces an earlier one. The list
             // runs from king captures to quiet moves, so ties go toward quiet moves.
-            if (currentScore >= previousScore)
+            if (currentScore >= bestScore)
             {
                 moveToMake = thisMove;
-                previousScore = currentScore;
+                bestScore = currentScore;
             }
             UndoMove(thisMove);
         }
@@ -315,7 +315,7 @@ public class TorvodorEngine : MonoBehaviour
 
         // lastScore lets FinishAIProcess tell whether the first-move search found anything worth
         // 500 or more.
-        lastScore = previousScore;
+        lastScore = bestScore;
         tempMove = moveToMake;
     }
 
@@ -344,8 +344,8 @@ public class TorvodorEngine : MonoBehaviour
             {
                 max = 12;
             }
-            int start = humanMovedGuardFirst ? max : 10;
-            int index = Random.Range(0, start);
+            int limit = humanMovedGuardFirst ? max : 10;
+            int index = Random.Range(0, limit);
             tempMove = firstMoves[index];
         }
         ExecuteFoundMove(tempMove);
@@ -499,7 +499,7 @@ public class TorvodorEngine : MonoBehaviour
     public bool CheckForDraw()
     {
         int draws = 0;
-        string currentMove = convertBoardToString();
+        string currentBoard = convertBoardToString();
 
         // The check against 50 comes after this one, so any value from 7 to 50 falls through to
         // the repetition scan.
@@ -515,7 +515,7 @@ public class TorvodorEngine : MonoBehaviour
         {
             // The most recent snapshot is the current board itself, so it is always one of the
             // three counted matches.
-            if(currentMove == previousMoves[i])
+            if(currentBoard == previousBoards[i])
             {
                 draws++;
             }
@@ -532,15 +532,15 @@ public class TorvodorEngine : MonoBehaviour
     /// </summary>
     private string convertBoardToString()
     {
-        string returnMove = string.Empty;
+        string boardString = string.Empty;
         for(int i = 0; i < 5; i++) //row
         {
             for(int j = 0; j < 5; j++) //col
             {
-                returnMove += board[i][j];
+                boardString += board[i][j];
             }
         }
-        return returnMove;
+        return boardString;
     }
 
     /// <summary>
@@ -574,7 +574,7 @@ public class TorvodorEngine : MonoBehaviour
             // rising.
             if(!TheRexmaster2000.instance.drawDeclined)
             {
-                previousMoves[sinceCapture++] = convertBoardToString();
+                previousBoards[sinceCapture++] = convertBoardToString();
             }
         }
     }
@@ -954,9 +954,9 @@ public class TorvodorEngine : MonoBehaviour
                 return move;
             }
         }
-        int r = Random.Range(0, list.Length / 5);
+        int randomIndex = Random.Range(0, list.Length / 5);
 
-        return (string.Empty + list.Substring(r * 5, 5));
+        return list.Substring(randomIndex * 5, 5);
     }
 
     /// <summary>
