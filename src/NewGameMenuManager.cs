@@ -167,12 +167,12 @@ public class NewGameMenuManager : MonoBehaviour
 
         // The mode button shows the other mode's artwork, duel while in battle mode and battle
         // while in duel mode, to show where a press will take the player.
-        Sprite spriteBattleMode = spriteBattle;
+        Sprite spriteShowMode = spriteBattle;
         if(Globals.instance.battleMode){
             // battle mode, show duel artwork on the mode toggle button
-            spriteBattleMode = spriteDuel;
+            spriteShowMode = spriteDuel;
         }
-        imgButtonToggleMode.sprite = imgShadowToggleMode.sprite = spriteBattleMode;
+        imgButtonToggleMode.sprite = imgShadowToggleMode.sprite = spriteShowMode;
 
         labelMainMenu.text = Globals.instance.textBackToMenu;
 

@@ -118,7 +118,7 @@ public class PieceStyleManager : MonoBehaviour {
     // Change the game over marquee colour
     public void SetGameOverMarqueeColour() {
         // Init
-        Sprite img = TableManager.instance.modalMarqueeSilver;
+        Sprite marqueeSprite = TableManager.instance.modalMarqueeSilver;
         // Draw
         if (TheRexmaster2000.instance.endingType == "draw") {
         }
@@ -128,26 +128,26 @@ public class PieceStyleManager : MonoBehaviour {
             // colour swap also swaps the banner sprite.
             Sprite colour = TableManager.instance.modalMarqueeGold;
             if (Globals.instance.swapColours) colour = TableManager.instance.modalMarqueeRed;
-            img = colour;
+            marqueeSprite = colour;
         }
         // Red
         else if (!TheRexmaster2000.instance.goldWinner && Globals.instance.singlePlayer) {
             Sprite colour = TableManager.instance.modalMarqueeRed;
             if (Globals.instance.swapColours) colour = TableManager.instance.modalMarqueeGold;
-            img = colour;
+            marqueeSprite = colour;
         }
         // Multiplayer gold win
         else if (TheRexmaster2000.instance.goldWinner && !Globals.instance.singlePlayer) {
             // In multiplayer swapColours is ignored here, just as UpdateTablePieces keeps the
             // primary colours when singlePlayer is false.
-            img = TableManager.instance.modalMarqueeGold;
+            marqueeSprite = TableManager.instance.modalMarqueeGold;
         }
         // Multiplayer red win
         else if (!TheRexmaster2000.instance.goldWinner && !Globals.instance.singlePlayer) {
-            img = TableManager.instance.modalMarqueeRed;
+            marqueeSprite = TableManager.instance.modalMarqueeRed;
         }
         // Set
-        TableManager.instance.imgGameOverMarquee.sprite = img;
+        TableManager.instance.imgGameOverMarquee.sprite = marqueeSprite;
     }
 
 	// Swap red and gold
@@ -212,12 +212,12 @@ public class PieceStyleManager : MonoBehaviour {
 	        redGuardMesh = meshGoldGuard;
 		}
 		// Materials
-		Material[] goldGuardTopMats = new Material[3];
+		Material[] pieceMats = new Material[3];
 		// The second child renderer of each piece (index 1) takes two slots. The tail after the
 		// main body takes the slot order gold or red, then marble.
-		Material[] goldPriestTopMats = new Material[2];
+		Material[] baseMats = new Material[2];
 		// The hat renderer (index 2 on board pieces, index 1 on display kings) takes one slot.
-		Material[] goldKingTopMats = new Material[1];
+		Material[] gemMats = new Material[1];
 		// Apply to UI models if exists
 		if (TutorialManager.instance.boardDisplay != null) {
 			// Meshes
@@ -232,58 +232,56 @@ public class PieceStyleManager : MonoBehaviour {
 			TutorialManager.instance.redPriestRight.GetComponent<MeshFilter>().mesh = redPriestMesh;
 			TutorialManager.instance.redKing.GetComponent<MeshFilter>().mesh = redKingMesh;
 			// Materials
-			goldGuardTopMats[0] = !Globals.instance.swapColours ? goldQuiet : marbleBlackQuiet;
-			goldGuardTopMats[1] = !Globals.instance.swapColours ? silverQuiet : redQuiet;
-			goldGuardTopMats[2] = !Globals.instance.swapColours ? marbleWhiteQuiet : silverQuiet;
-			TutorialManager.instance.goldGuardRight.GetComponent<MeshRenderer>().sharedMaterials = goldGuardTopMats;
-			TutorialManager.instance.goldGuardLeft.GetComponent<MeshRenderer>().sharedMaterials = goldGuardTopMats;
-			goldGuardTopMats[0] = !Globals.instance.swapColours ? marbleWhiteQuiet : marbleBlackQuiet;
-			goldGuardTopMats[1] = !Globals.instance.swapColours ? goldQuiet : redQuiet;
-			goldGuardTopMats[2] = !Globals.instance.swapColours ? silverQuiet : silverQuiet;
-			TutorialManager.instance.goldPriestRight.GetComponent<MeshRenderer>().sharedMaterials = goldGuardTopMats;
-			TutorialManager.instance.goldPriestLeft.GetComponent<MeshRenderer>().sharedMaterials = goldGuardTopMats;
-			goldGuardTopMats[0] = !Globals.instance.swapColours ? marbleWhiteQuiet : silverQuiet;
-			goldGuardTopMats[1] = !Globals.instance.swapColours ? goldQuiet : marbleBlackQuiet;
-			goldGuardTopMats[2] = !Globals.instance.swapColours ? silverQuiet : redQuiet;
-			TutorialManager.instance.goldKing.GetComponent<MeshRenderer>().sharedMaterials = goldGuardTopMats;
-			goldGuardTopMats[0] = !Globals.instance.swapColours ? marbleBlackQuiet : goldQuiet;
-			goldGuardTopMats[1] = !Globals.instance.swapColours ? redQuiet : silverQuiet;
-			goldGuardTopMats[2] = !Globals.instance.swapColours ? silverQuiet : marbleWhiteQuiet;
-			TutorialManager.instance.redGuardRight.GetComponent<MeshRenderer>().sharedMaterials = goldGuardTopMats;
-			TutorialManager.instance.redGuardLeft.GetComponent<MeshRenderer>().sharedMaterials = goldGuardTopMats;
-			goldGuardTopMats[0] = !Globals.instance.swapColours ? marbleBlackQuiet : marbleWhiteQuiet;
-			goldGuardTopMats[1] = !Globals.instance.swapColours ? redQuiet : goldQuiet;
-			goldGuardTopMats[2] = !Globals.instance.swapColours ? silverQuiet : silverQuiet;
-			TutorialManager.instance.redPriestRight.GetComponent<MeshRenderer>().sharedMaterials = goldGuardTopMats;
-			TutorialManager.instance.redPriestLeft.GetComponent<MeshRenderer>().sharedMaterials = goldGuardTopMats;
-			goldGuardTopMats[0] = !Globals.instance.swapColours ? silverQuiet : marbleWhiteQuiet;
-			goldGuardTopMats[1] = !Globals.instance.swapColours ? marbleBlackQuiet : goldQuiet;
-			goldGuardTopMats[2] = !Globals.instance.swapColours ? redQuiet : silverQuiet;
-			TutorialManager.instance.redKing.GetComponent<MeshRenderer>().sharedMaterials = goldGuardTopMats;
-			goldPriestTopMats[0] = !Globals.instance.swapColours ? goldQuiet : redQuiet;
-			goldPriestTopMats[1] = !Globals.instance.swapColours ? marbleWhiteQuiet : marbleBlackQuiet;
+			pieceMats[0] = !Globals.instance.swapColours ? goldQuiet : marbleBlackQuiet;
+			pieceMats[1] = !Globals.instance.swapColours ? silverQuiet : redQuiet;
+			pieceMats[2] = !Globals.instance.swapColours ? marbleWhiteQuiet : silverQuiet;
+			TutorialManager.instance.goldGuardRight.GetComponent<MeshRenderer>().sharedMaterials = pieceMats;
+			TutorialManager.instance.goldGuardLeft.GetComponent<MeshRenderer>().sharedMaterials = pieceMats;
+			pieceMats[0] = !Globals.instance.swapColours ? marbleWhiteQuiet : marbleBlackQuiet;
+			pieceMats[1] = !Globals.instance.swapColours ? goldQuiet : redQuiet;
+			pieceMats[2] = !Globals.instance.swapColours ? silverQuiet : silverQuiet;
+			TutorialManager.instance.goldPriestRight.GetComponent<MeshRenderer>().sharedMaterials = pieceMats;
+			TutorialManager.instance.goldPriestLeft.GetComponent<MeshRenderer>().sharedMaterials = pieceMats;
+			pieceMats[0] = !Globals.instance.swapColours ? marbleWhiteQuiet : silverQuiet;
+			pieceMats[1] = !Globals.instance.swapColours ? goldQuiet : marbleBlackQuiet;
+			pieceMats[2] = !Globals.instance.swapColours ? silverQuiet : redQuiet;
+			TutorialManager.instance.goldKing.GetComponent<MeshRenderer>().sharedMaterials = pieceMats;
+			pieceMats[0] = !Globals.instance.swapColours ? marbleBlackQuiet : goldQuiet;
+			pieceMats[1] = !Globals.instance.swapColours ? redQuiet : silverQuiet;
+			pieceMats[2] = !Globals.instance.swapColours ? silverQuiet : marbleWhiteQuiet;
+			TutorialManager.instance.redGuardRight.GetComponent<MeshRenderer>().sharedMaterials = pieceMats;
+			TutorialManager.instance.redGuardLeft.GetComponent<MeshRenderer>().sharedMaterials = pieceMats;
+			pieceMats[0] = !Globals.instance.swapColours ? marbleBlackQuiet : marbleWhiteQuiet;
+			pieceMats[1] = !Globals.instance.swapColours ? redQuiet : goldQuiet;
+			pieceMats[2] = !Globals.instance.swapColours ? silverQuiet : silverQuiet;
+			TutorialManager.instance.redPriestRight.GetComponent<MeshRenderer>().sharedMaterials = pieceMats;
+			TutorialManager.instance.redPriestLeft.GetComponent<MeshRenderer>().sharedMaterials = pieceMats;
+			pieceMats[0] = !Globals.instance.swapColours ? silverQuiet : marbleWhiteQuiet;
+			pieceMats[1] = !Globals.instance.swapColours ? marbleBlackQuiet : goldQuiet;
+			pieceMats[2] = !Globals.instance.swapColours ? redQuiet : silverQuiet;
+			TutorialManager.instance.redKing.GetComponent<MeshRenderer>().sharedMaterials = pieceMats;
+			baseMats[0] = !Globals.instance.swapColours ? goldQuiet : redQuiet;
+			baseMats[1] = !Globals.instance.swapColours ? marbleWhiteQuiet : marbleBlackQuiet;
 			// GetComponentsInChildren includes the object itself, so index 1 is the first renderer
 			// below the root. This only holds while the child order in the prefab stays the same.
-			MeshRenderer goldGuardLeftHandleMatRenderer = TutorialManager.instance.goldGuardLeft.GetComponentsInChildren<MeshRenderer>(true)[1];
-			TutorialManager.instance.goldKing.GetComponentsInChildren<MeshRenderer>(true)[1].sharedMaterials = goldPriestTopMats;
-			TutorialManager.instance.goldPriestRight.GetComponentsInChildren<MeshRenderer>(true)[1].sharedMaterials = goldPriestTopMats;
-			TutorialManager.instance.goldPriestLeft.GetComponentsInChildren<MeshRenderer>(true)[1].sharedMaterials = goldPriestTopMats;
-			TutorialManager.instance.goldGuardRight.GetComponentsInChildren<MeshRenderer>(true)[1].sharedMaterials = goldPriestTopMats;
-			goldGuardLeftHandleMatRenderer.sharedMaterials = goldPriestTopMats;
-			goldPriestTopMats[0] = !Globals.instance.swapColours ? redQuiet : goldQuiet;
-			goldPriestTopMats[1] = !Globals.instance.swapColours ? marbleBlackQuiet : marbleWhiteQuiet;
-			MeshRenderer redGuardLeftMatRenderer = TutorialManager.instance.redGuardLeft.GetComponentsInChildren<MeshRenderer>(true)[1];
-			TutorialManager.instance.redKing.GetComponentsInChildren<MeshRenderer>(true)[1].sharedMaterials = goldPriestTopMats;
-			TutorialManager.instance.redPriestRight.GetComponentsInChildren<MeshRenderer>(true)[1].sharedMaterials = goldPriestTopMats;
-			TutorialManager.instance.redPriestLeft.GetComponentsInChildren<MeshRenderer>(true)[1].sharedMaterials = goldPriestTopMats;
-			TutorialManager.instance.redGuardRight.GetComponentsInChildren<MeshRenderer>(true)[1].sharedMaterials = goldPriestTopMats;
-			redGuardLeftMatRenderer.sharedMaterials = goldPriestTopMats;
-			goldKingTopMats[0] = !Globals.instance.swapColours ? marbleWhiteQuiet : marbleBlackQuiet;
+			TutorialManager.instance.goldKing.GetComponentsInChildren<MeshRenderer>(true)[1].sharedMaterials = baseMats;
+			TutorialManager.instance.goldPriestRight.GetComponentsInChildren<MeshRenderer>(true)[1].sharedMaterials = baseMats;
+			TutorialManager.instance.goldPriestLeft.GetComponentsInChildren<MeshRenderer>(true)[1].sharedMaterials = baseMats;
+			TutorialManager.instance.goldGuardRight.GetComponentsInChildren<MeshRenderer>(true)[1].sharedMaterials = baseMats;
+			TutorialManager.instance.goldGuardLeft.GetComponentsInChildren<MeshRenderer>(true)[1].sharedMaterials = baseMats;
+			baseMats[0] = !Globals.instance.swapColours ? redQuiet : goldQuiet;
+			baseMats[1] = !Globals.instance.swapColours ? marbleBlackQuiet : marbleWhiteQuiet;
+			TutorialManager.instance.redKing.GetComponentsInChildren<MeshRenderer>(true)[1].sharedMaterials = baseMats;
+			TutorialManager.instance.redPriestRight.GetComponentsInChildren<MeshRenderer>(true)[1].sharedMaterials = baseMats;
+			TutorialManager.instance.redPriestLeft.GetComponentsInChildren<MeshRenderer>(true)[1].sharedMaterials = baseMats;
+			TutorialManager.instance.redGuardRight.GetComponentsInChildren<MeshRenderer>(true)[1].sharedMaterials = baseMats;
+			TutorialManager.instance.redGuardLeft.GetComponentsInChildren<MeshRenderer>(true)[1].sharedMaterials = baseMats;
+			gemMats[0] = !Globals.instance.swapColours ? marbleWhiteQuiet : marbleBlackQuiet;
 			// Index 2 is used because the root and the tail renderer come before the hat. Display
 			// kings use index 1, so their hierarchy is one level shorter.
-			TutorialManager.instance.goldKing.GetComponentsInChildren<MeshRenderer>(true)[2].sharedMaterials = goldKingTopMats;
-			goldKingTopMats[0] = !Globals.instance.swapColours ? marbleBlackQuiet : marbleWhiteQuiet;
-			TutorialManager.instance.redKing.GetComponentsInChildren<MeshRenderer>(true)[2].sharedMaterials = goldKingTopMats;
+			TutorialManager.instance.goldKing.GetComponentsInChildren<MeshRenderer>(true)[2].sharedMaterials = gemMats;
+			gemMats[0] = !Globals.instance.swapColours ? marbleBlackQuiet : marbleWhiteQuiet;
+			TutorialManager.instance.redKing.GetComponentsInChildren<MeshRenderer>(true)[2].sharedMaterials = gemMats;
 			// Fix Hat
 			Vector3 goldPos = !Globals.instance.swapColours ? new Vector3(-0.18f, 1.57f, 0.24f) : new Vector3(-0.245f, 0.828f, 0.028f);
 			Vector3 redPos = !Globals.instance.swapColours ? new Vector3(-0.245f, 0.828f, 0.028f) : new Vector3(-0.18f, 1.57f, 0.24f);
@@ -298,44 +296,44 @@ public class PieceStyleManager : MonoBehaviour {
 			TutorialManager.instance.guardDisplay2.GetComponent<MeshFilter>().mesh = redGuardMesh;
 			// These triples match the board guards above for each colour state, so pieces look the
 			// same on every tutorial page.
-			goldGuardTopMats[0] = !Globals.instance.swapColours ? goldQuiet : marbleBlackQuiet;
-			goldGuardTopMats[1] = !Globals.instance.swapColours ? silverQuiet : redQuiet;
-			goldGuardTopMats[2] = !Globals.instance.swapColours ? marbleWhiteQuiet : silverQuiet;
-			TutorialManager.instance.guardDisplay1.GetComponent<MeshRenderer>().sharedMaterials = goldGuardTopMats;
-			goldGuardTopMats[0] = !Globals.instance.swapColours ? marbleBlackQuiet : goldQuiet;
-			goldGuardTopMats[1] = !Globals.instance.swapColours ? redQuiet : silverQuiet;
-			goldGuardTopMats[2] = !Globals.instance.swapColours ? silverQuiet : marbleWhiteQuiet;
-			TutorialManager.instance.guardDisplay2.GetComponent<MeshRenderer>().sharedMaterials = goldGuardTopMats;
+			pieceMats[0] = !Globals.instance.swapColours ? goldQuiet : marbleBlackQuiet;
+			pieceMats[1] = !Globals.instance.swapColours ? silverQuiet : redQuiet;
+			pieceMats[2] = !Globals.instance.swapColours ? marbleWhiteQuiet : silverQuiet;
+			TutorialManager.instance.guardDisplay1.GetComponent<MeshRenderer>().sharedMaterials = pieceMats;
+			pieceMats[0] = !Globals.instance.swapColours ? marbleBlackQuiet : goldQuiet;
+			pieceMats[1] = !Globals.instance.swapColours ? redQuiet : silverQuiet;
+			pieceMats[2] = !Globals.instance.swapColours ? silverQuiet : marbleWhiteQuiet;
+			TutorialManager.instance.guardDisplay2.GetComponent<MeshRenderer>().sharedMaterials = pieceMats;
 		}
 		// Apply to priest if exists
 		if (TutorialManager.instance.priestDisplay != null) {
 			TutorialManager.instance.priestDisplay1.GetComponent<MeshFilter>().mesh = goldPriestMesh;
 			TutorialManager.instance.priestDisplay2.GetComponent<MeshFilter>().mesh = redPriestMesh;
-			goldGuardTopMats[0] = !Globals.instance.swapColours ? marbleWhiteQuiet : marbleBlackQuiet;
-			goldGuardTopMats[1] = !Globals.instance.swapColours ? goldQuiet : redQuiet;
-			goldGuardTopMats[2] = !Globals.instance.swapColours ? silverQuiet : silverQuiet;
-			TutorialManager.instance.priestDisplay1.GetComponent<MeshRenderer>().sharedMaterials = goldGuardTopMats;
-			goldGuardTopMats[0] = !Globals.instance.swapColours ? marbleBlackQuiet : marbleWhiteQuiet;
-			goldGuardTopMats[1] = !Globals.instance.swapColours ? redQuiet : goldQuiet;
-			goldGuardTopMats[2] = !Globals.instance.swapColours ? silverQuiet : silverQuiet;
-			TutorialManager.instance.priestDisplay2.GetComponent<MeshRenderer>().sharedMaterials = goldGuardTopMats;
+			pieceMats[0] = !Globals.instance.swapColours ? marbleWhiteQuiet : marbleBlackQuiet;
+			pieceMats[1] = !Globals.instance.swapColours ? goldQuiet : redQuiet;
+			pieceMats[2] = !Globals.instance.swapColours ? silverQuiet : silverQuiet;
+			TutorialManager.instance.priestDisplay1.GetComponent<MeshRenderer>().sharedMaterials = pieceMats;
+			pieceMats[0] = !Globals.instance.swapColours ? marbleBlackQuiet : marbleWhiteQuiet;
+			pieceMats[1] = !Globals.instance.swapColours ? redQuiet : goldQuiet;
+			pieceMats[2] = !Globals.instance.swapColours ? silverQuiet : silverQuiet;
+			TutorialManager.instance.priestDisplay2.GetComponent<MeshRenderer>().sharedMaterials = pieceMats;
 		}
 		// Apply to king if exists
 		if (TutorialManager.instance.kingDisplay != null) {
 			TutorialManager.instance.kingDisplay1.GetComponent<MeshFilter>().mesh = goldKingMesh;
 			TutorialManager.instance.kingDisplay2.GetComponent<MeshFilter>().mesh = redKingMesh;
-			goldGuardTopMats[0] = !Globals.instance.swapColours ? marbleWhiteQuiet : silverQuiet;
-			goldGuardTopMats[1] = !Globals.instance.swapColours ? goldQuiet : marbleBlackQuiet;
-			goldGuardTopMats[2] = !Globals.instance.swapColours ? silverQuiet : redQuiet;
-			TutorialManager.instance.kingDisplay1.GetComponent<MeshRenderer>().sharedMaterials = goldGuardTopMats;
-			goldGuardTopMats[0] = !Globals.instance.swapColours ? silverQuiet : marbleWhiteQuiet;
-			goldGuardTopMats[1] = !Globals.instance.swapColours ? marbleBlackQuiet : goldQuiet;
-			goldGuardTopMats[2] = !Globals.instance.swapColours ? redQuiet : silverQuiet;
-			TutorialManager.instance.kingDisplay2.GetComponent<MeshRenderer>().sharedMaterials = goldGuardTopMats;
-			goldKingTopMats[0] = !Globals.instance.swapColours ? marbleWhiteQuiet : marbleBlackQuiet;
-			TutorialManager.instance.kingDisplay1.GetComponentsInChildren<MeshRenderer>(true)[1].sharedMaterials = goldKingTopMats;
-			goldKingTopMats[0] = !Globals.instance.swapColours ? marbleBlackQuiet : marbleWhiteQuiet;
-			TutorialManager.instance.kingDisplay2.GetComponentsInChildren<MeshRenderer>(true)[1].sharedMaterials = goldKingTopMats;
+			pieceMats[0] = !Globals.instance.swapColours ? marbleWhiteQuiet : silverQuiet;
+			pieceMats[1] = !Globals.instance.swapColours ? goldQuiet : marbleBlackQuiet;
+			pieceMats[2] = !Globals.instance.swapColours ? silverQuiet : redQuiet;
+			TutorialManager.instance.kingDisplay1.GetComponent<MeshRenderer>().sharedMaterials = pieceMats;
+			pieceMats[0] = !Globals.instance.swapColours ? silverQuiet : marbleWhiteQuiet;
+			pieceMats[1] = !Globals.instance.swapColours ? marbleBlackQuiet : goldQuiet;
+			pieceMats[2] = !Globals.instance.swapColours ? redQuiet : silverQuiet;
+			TutorialManager.instance.kingDisplay2.GetComponent<MeshRenderer>().sharedMaterials = pieceMats;
+			gemMats[0] = !Globals.instance.swapColours ? marbleWhiteQuiet : marbleBlackQuiet;
+			TutorialManager.instance.kingDisplay1.GetComponentsInChildren<MeshRenderer>(true)[1].sharedMaterials = gemMats;
+			gemMats[0] = !Globals.instance.swapColours ? marbleBlackQuiet : marbleWhiteQuiet;
+			TutorialManager.instance.kingDisplay2.GetComponentsInChildren<MeshRenderer>(true)[1].sharedMaterials = gemMats;
 			// Fix Hat
 			Vector3 goldPos = !Globals.instance.swapColours ? new Vector3(-0.18f, 1.57f, 0.24f) : new Vector3(-0.245f, 0.828f, 0.028f);
 			Vector3 redPos = !Globals.instance.swapColours ? new Vector3(-0.245f, 0.828f, 0.028f) : new Vector3(-0.18f, 1.57f, 0.24f);
@@ -419,10 +417,8 @@ public class PieceStyleManager : MonoBehaviour {
         if (Globals.instance.pieceType == 1) {
 	        // Traditional and chess sets use one shared mesh per rank for both teams. Colour comes
 	        // only from materials, and the gem position is the same for both kings.
-	        Mesh tradPiece = meshTradGuard;
-	        mRedGuardRight = mRedGuardLeft = mGoldGuardRight = mGoldGuardLeft = tradPiece;
-	        Mesh tradPriestPiece = meshTradPriest;
-	        mRedPriestRight = mRedPriestLeft = mGoldPriestRight = mGoldPriestLeft = tradPriestPiece;
+	        mRedGuardRight = mRedGuardLeft = mGoldGuardRight = mGoldGuardLeft = meshTradGuard;
+	        mRedPriestRight = mRedPriestLeft = mGoldPriestRight = mGoldPriestLeft = meshTradPriest;
 	        mGoldKing = mRedKing = meshTradKing;
 	        // No bases
 	        mGoldKingBase = mGoldPriestRightBase = mGoldPriestLeftBase = mGoldGuardRightBase = mGoldGuardLeftBase = null;
@@ -448,10 +444,8 @@ public class PieceStyleManager : MonoBehaviour {
         }
         // Chess
         else if (Globals.instance.pieceType == 2) {
-	        Mesh chessPawnPiece = meshChessPawn;
-	        mRedGuardRight = mRedGuardLeft = mGoldGuardRight = mGoldGuardLeft = chessPawnPiece;
-	        Mesh chessBishopPiece = meshChessBishop;
-	        mRedPriestRight = mRedPriestLeft = mGoldPriestRight = mGoldPriestLeft = chessBishopPiece;
+	        mRedGuardRight = mRedGuardLeft = mGoldGuardRight = mGoldGuardLeft = meshChessPawn;
+	        mRedPriestRight = mRedPriestLeft = mGoldPriestRight = mGoldPriestLeft = meshChessBishop;
 	        mGoldKing = mRedKing = meshChessKing;
 	        // No bases
 	        mGoldKingBase = mGoldPriestRightBase = mGoldPriestLeftBase = mGoldGuardRightBase = mGoldGuardLeftBase = null;
