@@ -46,7 +46,7 @@ public class SettingsManager : MonoBehaviour
 	/// </summary>
 	void Update()
 	{
-		if (rectTransform.anchoredPosition.y != (float)hiddenDestination)
+		if (rectTransform.anchoredPosition.y != hiddenDestination)
 			settingsOut = true;
 		else
 			settingsOut = false;
@@ -181,13 +181,11 @@ public class SettingsManager : MonoBehaviour
 				// Two-player games ignore difficulty and show the two-player flavour text.
 				_diffFlavour = Globals.instance.singlePlayer ? _diffFlavour : Globals.instance.textTwoPlayerFlavour;
 				
-				string _mtck = Globals.instance.battleMode ? Globals.instance.textBattleMode : Globals.instance.textDuelMode;
+				string _modeText = Globals.instance.battleMode ? Globals.instance.textBattleMode : Globals.instance.textDuelMode;
 				
-				string _text1 = _mtck + Globals.instance.textVersus + _diffFlavour;
+				string _statusLine = _modeText + Globals.instance.textVersus + _diffFlavour;
 				// Carriage returns become spaces so the status fits on one line.
-				string _text2 = _text1.Replace('\r', ' ');
-
-				_str = _text2;
+				_str = _statusLine.Replace('\r', ' ');
 			}
 			displayStatusLine.text = _str;
 		}
@@ -205,14 +203,14 @@ public class SettingsManager : MonoBehaviour
 	public void ToggleSettings(bool on)
 	{
 		float toAlpha = 0f;
-		float toPosY = (float)hiddenDestination;
+		float toPosY = hiddenDestination;
 		LeanTweenType inOrOut = LeanTweenType.easeInBack;
 		LeanTweenType alphaTween = LeanTweenType.easeInQuad;
 
 		if (on)
 		{
 			toAlpha = 0.8f;
-			toPosY = (float)outDestination;
+			toPosY = outDestination;
 			inOrOut = LeanTweenType.easeOutBack;
 			alphaTween = LeanTweenType.easeOutQuad;
             PASystemManager.instance.PlaySound("settingsShow");

@@ -253,8 +253,7 @@ public class TranslationManager : MonoBehaviour {
 	/// shorter than six characters throws.
 	/// </summary>
 	private string ReadNextLine(string line) {
-		string returnLine = line.Substring(6);
-		string properText = returnLine.Replace('$', '\n');
+		string properText = line.Substring(6).Replace('$', '\n');
 		// Advancing here is what lets each caller pass languageLines[lineNumber] and still get
 		// successive lines.
 		lineNumber++;

@@ -52,7 +52,7 @@ public class VanityCardsManager : MonoBehaviour
 
 	// Integer variables
 
-	private int sequence = 0, barHeight = 64, barRealWidth = 512, bar;
+	private int sequence = 0, barHeight = 64, barRealWidth = 512, barMaskWidth;
 
 	// Float variables
 
@@ -72,8 +72,8 @@ public class VanityCardsManager : MonoBehaviour
 
 		// The mask is sized to twice the bar's real width of 512. barTenth is integer division, so
 		// 1024 / 10 gives 102, not 102.4.
-		bar = barRealWidth * 2;
-		barTenth = bar / 10;
+		barMaskWidth = barRealWidth * 2;
+		barTenth = barMaskWidth / 10;
 	}
 
 	// Start methods: load preferences, set the cursor to suit the colour choice (swapColours), mute if
@@ -140,9 +140,9 @@ public class VanityCardsManager : MonoBehaviour
 
 		while (!asyncOp.isDone)
 		{
-			// Worked example: bar is 1024 and barTenth 102, so progress 0 gives a width of 102,
+			// Worked example: barMaskWidth is 1024 and barTenth 102, so progress 0 gives a width of 102,
 			// and the 0.9 cap gives 0.9 * 1024 + 102 = 1023.6, close to the full 1024.
-			Vector2 size = new Vector2((asyncOp.progress * bar) + barTenth, barHeight);
+			Vector2 size = new Vector2((asyncOp.progress * barMaskWidth) + barTenth, barHeight);
 			
 			if (rectTransformMASKLoadingBar != null)
 				rectTransformMASKLoadingBar.sizeDelta = size;
@@ -389,13 +389,13 @@ public class VanityCardsManager : MonoBehaviour
 
 	public void ChangeVolume(bool up)
 	{
-		float vol = 0.04f, dely = 0.1f;
+		float vol = 0.04f, duration = 0.1f;
 		LeanTweenType type = LeanTweenType.easeInQuad;
 
 		if (up)
 		{
 			vol = 0.18f;
-			dely = 1f;
+			duration = 1f;
 			type = LeanTweenType.easeOutQuad;
 		}
 
@@ -407,7 +407,7 @@ public class VanityCardsManager : MonoBehaviour
 		// destroyed that canvas, or if the object is renamed.
 		AudioSource ambient = GameObject.Find("CANVAS Team Choice").GetComponent<AudioSource>();
 
-		LeanTween.value(gameObject, ambient.volume, vol, dely).setOnUpdate((float v) =>
+		LeanTween.value(gameObject, ambient.volume, vol, duration).setOnUpdate((float v) =>
 		{
 			ambient.volume = v;
 
