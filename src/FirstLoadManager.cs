@@ -18,9 +18,8 @@ public class FirstLoadManager : MonoBehaviour {
     Globals.instance.currentScene = "1 First Load";
       
     // Set the AudioSource of the BoomBox to play on awake
-    AudioSource aS = BoomboxManager.instance.GetComponent<AudioSource>();
     // Set before anything else so the music player starts on its own when it is next enabled.
-    aS.playOnAwake = true;
+    BoomboxManager.instance.GetComponent<AudioSource>().playOnAwake = true;
     
     // Check saved Game Settings
     FileIOManager.instance.LoadPrefs ();

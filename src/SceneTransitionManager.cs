@@ -91,10 +91,9 @@ public class SceneTransitionManager : MonoBehaviour
 	/// <summary>
 	/// Destination arrives as an object through LeanTween's completion parameter.
 	/// </summary>
-	void LeaveScene(object obj)
+	void LeaveScene(object destination)
 	{
-		string _dest = obj as string;
-		SceneManager.LoadScene(_dest);
+		SceneManager.LoadScene(destination as string);
 	}
 
 	#endregion

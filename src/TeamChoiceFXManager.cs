@@ -19,8 +19,8 @@ public class TeamChoiceFXManager : MonoBehaviour {
         // finish last.
         LeanTween.cancel(bloodRampRT.gameObject);
         LeanTween.cancel(goldRampRT.gameObject);
-        float red_alpha_time = 0.26f;
-        float gold_alpha_time = 0.14f;
+        float fade_in_time = 0.26f;
+        float fade_out_time = 0.14f;
         int red_alpha = 0;
         int gold_alpha = 0;
         float red_alpha_duration = 0;
@@ -29,22 +29,22 @@ public class TeamChoiceFXManager : MonoBehaviour {
         Color particle_color = new Color(1f, 0f, 0f, 1f);
         if (mode == "gold") {
             red_alpha = 0;
-            red_alpha_duration = gold_alpha_time;
+            red_alpha_duration = fade_out_time;
             gold_alpha = 1;
             // Fading in uses the longer 0.26 s and fading out the shorter 0.14 s, so the chosen
             // colour rises slower than the other falls.
-            gold_alpha_duration = red_alpha_time;
+            gold_alpha_duration = fade_in_time;
             particle_color = new Color(1f, 0.6f, 0f, 1f);
         } else if (mode == "red") {
             red_alpha = 1;
-            red_alpha_duration = red_alpha_time;
+            red_alpha_duration = fade_in_time;
             gold_alpha = 0;
-            gold_alpha_duration = gold_alpha_time;
+            gold_alpha_duration = fade_out_time;
         } else if (mode == "off") {
             red_alpha = 0;
-            red_alpha_duration = gold_alpha_time;
+            red_alpha_duration = fade_out_time;
             gold_alpha = 0;
-            gold_alpha_duration = gold_alpha_time;
+            gold_alpha_duration = fade_out_time;
             required_emission = 0f;
         }
         LeanTween.alpha(bloodRampRT, red_alpha, red_alpha_duration);
